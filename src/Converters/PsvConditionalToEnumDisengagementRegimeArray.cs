@@ -1,0 +1,64 @@
+using AdsDataMap;
+using BelneLia.Adb.CsLayer;
+using BelneLia.Adb.Interfaces;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace BelneLia.Adb.DataModel.Converters
+{
+    /// <summary>
+    /// Converter to test if an input is true and then return an enumeration
+    /// based on a second value.
+    /// </summary>
+    [System.Runtime.InteropServices.Guid("ad3a66ad-5671-4d79-907d-51de8cc099cd")]
+    class PsvConditionalToEnumDisengagementRegimeArray : ConverterBase
+    {
+        public override IArgumentData[] Convert(IArgumentData[] leftArgs)
+        {
+            CheckDebug(leftArgs);
+            //
+            // We have two lists
+            //
+            int lmaxSize = leftArgs[0].Values.Count();
+            ArgumentArrayData largOut = new ArgumentArrayData(lmaxSize);
+            //
+            for (int i = 0; i < lmaxSize; i++)
+            {
+                int bubbleEnumVal = 0;
+                string temp = null;
+
+                bool first = false;
+                if (leftArgs[0].Values.ElementAt(i) != null)
+                {
+                    first = leftArgs[0].Values.ElementAt(i).bVal.GetValueOrDefault();
+                }
+
+                if (first)
+                {
+                    if (leftArgs[1].Values.ElementAt(i) != null)
+                    {
+                        if (leftArgs[1].Values.ElementAt(i).iVal.HasValue)
+                        {
+                            bubbleEnumVal = leftArgs[1].Values.ElementAt(i).iVal.GetValueOrDefault();
+                            switch (bubbleEnumVal)
+                            {
+                                case 0:
+                                    temp = "Churn-Turbulent";
+                                    break;
+                                case 1:
+                                    temp = "Bubbly";
+                                    break;
+                            }
+                            
+                        }
+                    }
+                }
+                largOut.SetValue(i, new ArgumentStringDataOrDefault( temp, string.Empty));
+            }
+
+
+            return new IArgumentData[] { largOut };
+        }
+    }   // class PsvConditionalToEnumDisengagementRegimeArray
+}

@@ -1,0 +1,91 @@
+using System;
+using AdbCsLayer;
+using AdbComInterfaces;
+using BelneLia.Adb;
+using BelneLia.Adb.Interfaces;
+using System.Runtime.InteropServices;
+using System.Linq;
+using AdsDataMap;
+
+namespace BelneLia.Adb.DataModel
+{
+[Guid("746adf30-8526-4eaa-aabd-68e4eb2c95c0")]
+internal class SelectStageHydraulicsForPackSectionBottom : ConverterBase
+{
+  /// <summary>
+  /// this converter will code with the documented PackingOutput example spreadsheet on how to fill the Internals / PackingOutput table table
+  /// </summary>
+  public override IArgumentData[] Convert(IArgumentData[] leftArgs)
+  {
+    CheckDebug(leftArgs);
+    IArgumentData[] result = new IArgumentData[1];
+    int index = -1;
+    foreach (IArgumentData val in leftArgs[2].Values)
+    {
+      if (val != null && val.IsScalar && string.Equals(val.sVal, "TRUE", StringComparison.CurrentCultureIgnoreCase))
+      {
+        index++;
+        break; // we found our value
+      }
+      index++;
+    }
+
+    // active is a lists of info's all 0 except for the one where " == TRUE - we'll pick the part of the array in the same place.
+    if (index < 0)
+      return result; // index < 0 means we don't have anyting in the list ?
+
+
+    if (leftArgs[1] == null || leftArgs[1].Values == null || leftArgs[1].Values.Count() < index || leftArgs[1].ValueAt(index).Values == null || leftArgs[1].ValueAt(index).Values.Count() == 0)
+      return result;
+
+    if (leftArgs[3] == null || leftArgs[3].Values == null || leftArgs[3].Values.Count() < index || leftArgs[3].ValueAt(index).Values == null || leftArgs[3].ValueAt(index).Values.Count() == 0)
+      return result;
+
+    int count = leftArgs[1].ValueAt(index).Values.Count();
+    ArgumentArrayData resultList = new ArgumentArrayData(count);
+
+    for (int i = 0; i < count; i++)
+    {
+      if (leftArgs[1].ValueAt(index).Values != null && leftArgs[1].ValueAt(index).Values.Count() > i && leftArgs[3].ValueAt(index).Values != null && leftArgs[3].ValueAt(index).Values.Count() > i)
+      {
+        var arg1Val = leftArgs[1].ValueAt(index).Values.ToList()[i];
+        var arg3Val = leftArgs[3].ValueAt(index).Values.ToList()[i];
+
+        if (arg1Val != null && arg1Val.IsScalar)
+        {
+          if (arg1Val.iVal.HasValue && arg3Val != null && arg3Val.IsScalar && !string.IsNullOrEmpty(arg3Val.sVal))
+          {
+            int pos = arg1Val.iVal.Value;
+            string name = arg3Val.sVal;
+            if (leftArgs[0].Values != null && leftArgs[0].Values.Count() >= pos)
+            {
+              var valArg = leftArgs[0].IdValueAt(pos - 1);
+              if (valArg.HasValue)
+              {
+                if (valArg.Value.Value != null)
+                {
+                  if (valArg.Value.Value.IsScalar)
+                  {
+                    if (valArg.Value.Value.rVal.HasValue)
+                    {
+                      resultList.SetId(i, name);
+                      resultList.SetValue(i, valArg.Value.Value);
+                    }
+                  }
+                }
+              }
+            }
+          }
+        }
+      }
+    }
+
+    result[0] = resultList;
+    return result;
+  }
+  public override IArgumentData[] ConvertBack(IArgumentData[] rightArgs)
+  {
+    return null;
+  }
+}
+}

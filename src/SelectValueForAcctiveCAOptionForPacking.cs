@@ -1,0 +1,57 @@
+using System;
+using AdbCsLayer;
+using AdbComInterfaces;
+using BelneLia.Adb;
+using BelneLia.Adb.Interfaces;
+using System.Runtime.InteropServices;
+using AdsDataMap;
+
+namespace BelneLia.Adb.DataModel
+{
+[Guid("eeecf7b7-e1e7-4749-82ee-5350a0257db3")]
+internal class SelectValueForAcctiveCAOptionForPacking : ConverterBase
+{
+  /// <summary>
+  /// This is an generic converter that checks a block argument for childred with the value TRUE.
+  /// When found it returns the same index as found in the Numeric arg from the leftArgs[0].
+  /// </summary>
+  public override IArgumentData[] Convert(IArgumentData[] leftArgs)
+  {
+    CheckDebug(leftArgs);
+    IArgumentData[] result = new IArgumentData[1];
+    int index = 0;
+    foreach (IArgumentData val in leftArgs[1].Values)
+    {
+      if (val != null && val.IsScalar && string.Equals(val.sVal, "TRUE", StringComparison.CurrentCultureIgnoreCase))
+        break; // we found our value
+      index++;
+    }
+
+    if (index < leftArgs[0].Length)
+    {
+      int count = leftArgs[0].ValueAt(index).Length;
+      ArgumentArrayData newBlock = new ArgumentArrayData(count);
+      for (int i = 0; i < count; i++)
+      {
+        // take the values and units from the table
+        ArgumentRealData rdata = new ArgumentRealData(leftArgs[0].ValueAt(index).ValueAt(i).rVal);
+        string units = null;
+        if (leftArgs[2].ValueAt(index).ValueAt(i) != null)
+          units = leftArgs[2].ValueAt(index).ValueAt(i).sVal;
+
+        var name = leftArgs[2].ValueAt(index).IdAt(i);
+        if (rdata != null && units != null)
+          newBlock.SetIdAndValue(i, name, rdata);
+      }
+      result[0] = newBlock;
+    }
+
+    return result;
+  }
+  public override IArgumentData[] ConvertBack(IArgumentData[] rightArgs)
+  {
+    CheckDebug(rightArgs);
+    return new IArgumentData[1];
+  }
+}
+}

@@ -1,0 +1,68 @@
+using System;
+using AdsDataMap;
+using BelneLia.Adb.DataModel.Tools;
+using System.Runtime.InteropServices;
+using BelneLia.Adb.Interfaces;
+using BelneLia.Adb.ComInterfaces;
+using AdsBaseClass = AdsDataMap;
+using Outputs;
+using System.Linq;
+namespace BelneLia.Adb.DataModel
+{
+    #region Class: ToEnumArray_ePsvCubicalExpansionCoefficientMethod: Scalar converter
+
+    [Guid("3653e46b-ba79-4c9a-8f43-99e840c4cc12")]
+    // ********************************************************************************
+    // ToEnumArray_ePsvCubicalExpansionCoefficientMethod
+    //
+    // Generated Code: DO NOT MODIFY!
+    // 
+    // ********************************************************************************
+    internal class ToEnumArray_ePsvCubicalExpansionCoefficientMethod : ConverterBase
+    {
+        
+        // ========================================================================
+        // Public interface to interact with base class
+        // ========================================================================
+        #region Public Members
+
+        public override IArgumentData[] Convert(IArgumentData[] leftArgs)
+        {
+            CheckDebug(leftArgs);
+       
+                    int numberOfColumns = leftArgs[0].Values.Count();
+                    var argumentArray = new ArgumentArrayData(numberOfColumns);
+                    for (int i = 0; i < numberOfColumns; i++)
+                    {
+                        int ival = 0;
+                        string output = null;
+                        if (leftArgs[0].Values.ElementAt(i) != null)
+                        {
+                            if (leftArgs[0].Values.ElementAt(i).iVal != null)
+                            {
+                                ival = (int)leftArgs[0].Values.ElementAt(i).iVal;
+                                switch (ival)
+                                {
+                                    case 0:output = "Specified";
+                                        break;
+                                    case 1:output = "Equation";
+                                        break;
+                                    default:
+                                        break;
+                                }
+                                
+                            }
+                        }
+                        argumentArray.SetValue(i, new ArgumentStringDataOrDefault(output, ""));
+                    }
+                    return new IArgumentData[1] { argumentArray};
+
+		}
+        #endregion
+
+        #region Internal Utilities
+        #endregion
+        
+    }
+    #endregion
+}
