@@ -3,9 +3,6 @@ using System.Runtime.InteropServices;
 
 using BelneLia;
 using BelneLia.Adb.CsLayer;
-using BelneLia.Bravilio.ExceptionReporting;
-using BelneLia.UnitModel;
-using BelneLia.Adb.TableDescriptions;
 using BelneLia.Adb;
 
 namespace BelneLia.Adb.DataModel

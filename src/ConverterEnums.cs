@@ -1,5 +1,4 @@
 using BelneLia.Adb.Interfaces;
-using BelneLia.Adb.ProxyServer;
 using System;
 using AdsDataMap;
 using System.Linq;

@@ -1,6 +1,4 @@
 using System;
-using AdbCsLayer;
-using AdbComInterfaces;
 using BelneLia.Adb;
 using BelneLia.Adb.Interfaces;
 using System.Runtime.InteropServices;

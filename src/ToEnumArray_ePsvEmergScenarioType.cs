@@ -1,11 +1,8 @@
 using System;
 using AdsDataMap;
-using BelneLia.Adb.DataModel.Tools;
 using System.Runtime.InteropServices;
 using BelneLia.Adb.Interfaces;
-using BelneLia.Adb.ComInterfaces;
 using AdsBaseClass = AdsDataMap;
-using Outputs;
 using System.Linq;
 namespace BelneLia.Adb.DataModel
 {
