@@ -78,8 +78,8 @@ namespace BelneLia.Adb.DataModel
                 int endValue;
                 int typeValue;
 
-                startValue = startData.ValueAt(i).iVal ?? -1;
-                endValue = endData.ValueAt(i).iVal ?? -1;
+                startValue = startData.ValueAt(i).iVal ?? 0;
+                endValue = endData.ValueAt(i).iVal ?? 0;
                 typeValue = typeData.ValueAt(i).iVal ?? -1;
 
                 startValue -= 1;

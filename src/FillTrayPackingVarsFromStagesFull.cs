@@ -79,8 +79,8 @@ namespace BelneLia.Adb.DataModel
                 int startValue;
                 int endValue;
 
-                startValue = startData.ValueAt(i).iVal ?? -1;
-                endValue = endData.ValueAt(i).iVal ?? -1;
+                startValue = startData.ValueAt(i).iVal ?? 0;
+                endValue = endData.ValueAt(i).iVal ?? 0;
                 
                 startValue -= 1;
                 endValue -= 1;

@@ -91,8 +91,8 @@ namespace BelneLia.Adb.DataModel
                 {
                     output2.SetId(j, leftArg.IdAt(j));
                     var output3 = new ArgumentArrayData(1);
-                    output3.SetValue(0, leftArg.ValueAt(i));
-                    output.SetValue(i, output3);
+                    output3.SetValue(0, leftArg.ValueAt(j));
+                    output2.SetValue(j, output3);
                 }
 
                 output.SetValue(i, output2);
@@ -128,8 +128,8 @@ namespace BelneLia.Adb.DataModel
 
                 for (int j = 0; j < rightArgNumArgs; j++)
                 {
-                    output2.SetId(j, ((ArgumentNonScalarData)output2).IdAt(j));
-                    output2.SetValue(i, rightArg.ValueAt(0));
+                    output2.SetId(j, ((ArgumentNonScalarData)rightArg).IdAt(j));
+                    output2.SetValue(j, rightArg.ValueAt(j).ValueAt(0));
                 }
 
                 output.SetValue(i, output2);

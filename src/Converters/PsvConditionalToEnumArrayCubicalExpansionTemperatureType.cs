@@ -27,9 +27,9 @@ namespace BelneLia.Adb.DataModel.Converters
 					sourceType = leftArgs[0].Values.ElementAt(i).iVal.GetValueOrDefault();
 				}
 
-				if (sourceType == 1 && leftArgs[1] != null)
+				if (sourceType == 1 && leftArgs[1].Values.ElementAt(i) != null)
 				{
-					if (leftArgs[1].iVal.HasValue)
+					if (leftArgs[1].Values.ElementAt(i).iVal.HasValue)
 					{
 						temperatureTypeMap = leftArgs[1].Values.ElementAt(i).iVal.GetValueOrDefault();
 						switch ((ECETtemperatureType) temperatureTypeMap)

@@ -1,0 +1,105 @@
+using System;
+using AdsDataMap;
+using BelneLia.Adb.CsLayer;
+using BelneLia.Adb.Interfaces;
+using Xunit;
+using static BelneLia.Adb.DataModel.Tests.Host;
+
+namespace BelneLia.Adb.DataModel.Tests
+{
+    /// <summary>
+    /// The converter jobs C1..C24 of JOBS.md, each through the converter found by its Guid.
+    /// </summary>
+    public class ConverterTests
+    {
+        [Theory]
+        [InlineData("44aa6e84-6901-4885-917e-34a4fcc47e59", "6b4bbb25-fc82-4f91-9858-591505d678a1", 13, "T")]
+        [InlineData("538ef5ad-9575-475e-aea0-56189e442dfe", "79f8dda7-fcb8-4218-bf7d-42eb5ebfff46", 4, "Alloy20")]
+        [InlineData("53246814-b71e-4ef2-b6bf-65ee866867f4", "a02f0c99-50d2-47b9-83b7-d7da9bf2dc7c", 6, "CCIDrag")]
+        [InlineData("3b899972-3ddf-474a-8721-3795eee6b443", "807d41c7-d98d-4c67-bbb6-476496a9d6db", 3, "VendorSpecific")]
+        [InlineData("285985ad-0498-4d51-b265-48d7a2e7fcab", "3653e46b-ba79-4c9a-8f43-99e840c4cc12", 1, "Equation")]
+        [InlineData("5a79d4ec-db6b-4474-8309-5111b7a99658", "92c4ef06-4989-45d5-bd84-3b2b5aa8185c", 2, "Manual")]
+        [InlineData("066d1d47-0415-4a7c-bddc-3e5cb53d596b", "ced84949-a074-4d6b-aefe-b785c771f367", 1, "Bubbly")]
+        [InlineData("07681d5a-9b58-4c2e-a132-87f01bffe50e", "5e2c6c42-10c8-4cc9-b55c-554517a75002", 25, "User_Defined")]
+        [InlineData("e291f1fa-44e9-4065-97e3-aa1983d7451f", "83a19843-817f-475a-b48c-b8eae53fde9f", 5, "HastelloyC276")]
+        [InlineData("315a7500-d8ce-485a-8159-ed66f3db40c7", "33e8c3cc-a56b-4419-bb6c-bd574c6dddf0", 3, "Supercritical")]
+        [InlineData("4081a1ab-0cbc-4e2d-a5fc-1c992cef95f5", "88d50b70-d990-4f01-9e36-72473a1519cc", 1, "Subcritical")]
+        [InlineData("abf0616f-eb87-4ef3-a14e-8e6c7683ec29", "583f9f04-d5e0-4b83-a96d-d6cb6b201038", 3, "Supercritical")]
+        [InlineData("c0e0b896-d61e-4182-95b8-fb0906fea324", "a69998f2-3fd4-4a8e-adba-d8fb9efa3a78", 2, "Flat")]
+        [InlineData("2abbcbef-a77f-48ef-b97a-a148a83d60ac", "10dc8644-2fab-404a-8239-3f5fa32b1c9b", 2, "GreaterThan58")]
+        [InlineData("b7b276a4-2af7-49a8-97a0-62a973999788", "95644963-abe8-48fa-809e-64fbeab29c2d", 2, "Manual")]
+        [InlineData("d55a2fc5-72c6-4267-a77b-313e730797c2", "61e6c379-d86f-4f35-9008-4a607b6f9d36", 3, "Rigorous")]
+        [InlineData("91b2d34f-d5dd-4532-b576-5efa3301e2f3", "ed243401-5d5d-48fa-8079-6d3a0354779e", 8, "NonCertifiedLiquid")]
+        [InlineData("4d931a90-8307-46b7-8d83-fabdd6fb99b9", "084e55b4-aaa5-46bd-97fc-57407a310550", 8, "Tee")]
+        [InlineData("382bc884-13ac-46ab-8b63-c1f8b3351e49", "c685c9ed-18cf-4535-b1b8-e9204c58922c", 2, "Specified")]
+        [InlineData("a8f3960a-97b7-455a-b68e-c47d0f2acd61", "9e78ecf6-3696-4da6-8346-4cd214b5bdee", 2, "Pilot-Op")]
+        [InlineData("6ef4a9a0-6d01-406f-8761-6b63e5a04daa", "55eb7454-52d0-4f0a-91c3-2d2cc9148f4d", 1, "MoreThanHexane_orUnknown")]
+        [InlineData("abf4efa7-2b1a-4a99-8eec-0c9bc0b2ba7d", "0db1a0ce-6bce-4ef6-9901-909aa5733be3", 6, "ThermalExpansion")]
+        [InlineData("c93678ad-2c15-45bf-ab1e-16750fffb981", "69a1ae47-aaba-46b6-942d-ceedcf15d172", 2, "Vapor Fraction")]
+        [InlineData("a2140279-249c-40f2-9f08-4724c0214745", "f46131d3-8501-488b-8ea0-f48415549b57", 5, "Graphite")]
+        [InlineData("2c086685-9e94-4263-b136-97b4fa95560f", "53599a61-a8f9-4f89-b94a-7f68eec6712d", 2, "FinalTemp")]
+        [InlineData("da6c0b39-1942-448b-a709-0c4ad42fbdd8", "9c9db55f-2983-47ad-82d5-ef4005038abf", 1, "Api_620")]
+        [InlineData("dc2fe278-704a-4d8d-a7e8-d4f3d840a5d7", "c05ea3aa-f2c6-482f-bcbf-691b6cdefac4", 7, "GaugeHatch")]
+        [InlineData("80c08ca7-4c8a-4642-9f2b-6b1ac1c2a8ed", "a5dcbac0-8cbc-4451-9fb5-a1383d40027b", 2, "Edition7Annex")]
+        [InlineData("8fdab29d-2c72-4e2b-9659-66666c7a72cd", "013281b0-e85d-42dd-90dc-c152c2eda058", 2, "Run to Branch")]
+        [InlineData("9fd650f7-b846-4608-82aa-09bc286d7637", "480a52f7-5f81-4f8e-a0f6-6e1d3dab6eac", 1, "Tube into Shell")]
+        [InlineData("213c08e4-8a72-407e-9aa2-2a610118d1c1", "fa5d4eb3-5875-45c1-b769-b875ade4a41a", 2, "Custom")]
+        [InlineData("ba8212e7-d78e-47ec-a232-ab09a9a06f97", "c1d73b71-8a35-40e2-8104-c8a6521848f1", 3, "Sphere")]
+        public void C1_PsvCodeToEnumName(string toEnum, string toEnumArray, int code, string name)
+        {
+            Assert.Equal(name, Convert(toEnum, S(code))[0].sVal);
+            Assert.Equal("[" + name + ", ]", Show(Convert(toEnumArray, A(code, null))[0]));
+        }
+
+        [Fact]
+        public void C1_EnumArraysAndUnknownCodes()
+        {
+            Assert.Equal("[Fire, User_Defined]", Show(Convert("5e2c6c42-10c8-4cc9-b55c-554517a75002", A(14, 25))[0]));
+            Assert.Equal("[[E, P], []]", Show(Convert("cca24624-d33c-400c-bc6c-101aee3fe5f4", A(A(1, 10), A()))[0]));
+
+            IArgumentData unknown = Convert("53246814-b71e-4ef2-b6bf-65ee866867f4", S(0))[0];
+            Assert.Null(unknown.ScalarValue);
+            Assert.Equal("", unknown.sVal);
+        }
+
+        [Fact]
+        public void C2_FlagGatedCodeToEnumName()
+        {
+            Assert.Equal("[Hemispherical, ]", Show(Convert("594b396a-ed8c-493c-8615-f32d492e94e0", A(true, false), A(1, 1))[0]));
+            Assert.Equal("", Convert("3babb94a-2eae-418d-b0eb-e068aaff461d", S(0), S(1))[0].sVal);
+            Assert.Equal("Sphere", Convert("a7a9b91d-2ad2-4224-a0de-e93045a89201", S(1), S(3))[0].sVal);
+            Assert.Equal("[Bubbly]", Show(Convert("ad3a66ad-5671-4d79-907d-51de8cc099cd", A(true), A(1))[0]));
+
+            // The cubical expansion array reads element i of the codes; its default is null.
+            Assert.Equal("[Operating, Manual, null]", Show(Convert("26fb7707-b75b-4156-874e-cf10af6685d3", A(1, 1, 0), A(0, 2, 1))[0]));
+        }
+
+        [Fact]
+        public void C3_BooleanOrEngineEnumToLabel()
+        {
+            Assert.Equal("Homogeneous", Convert("b89d27d4-d2a9-4277-a5ec-f54e4e8de8d2", S(3))[0].sVal);
+            Assert.Equal("ASME VIII", Convert("22acaed4-69d0-424a-b148-77993f733cda", S(1))[0].sVal);
+            Assert.Equal("[Calculated, null]", Show(Convert("1e5348d1-09ba-4461-a80e-96a69e999196", A(true, null))[0]));
+            Assert.Equal("Shell into Tube", Convert("BEF60FF9-6AF3-4B60-A2C7-0B848663A5EF", S(false))[0].sVal);
+        }
+
+        [Fact]
+        public void C4_ValveDesignationAndRoundedText()
+        {
+            Assert.Equal("1 1/2 G 3", Convert("31c992e6-59ab-4edd-9d0d-32982942704f", S(0.0381), S(3), S(0.0762))[0].sVal);
+            Assert.Equal(" * ", Convert("31c992e6-59ab-4edd-9d0d-32982942704f", S(new ArgumentRealData(null)), S(new ArgumentIntData(null)), S(new ArgumentRealData(null)))[0].sVal);
+            Assert.Equal("2", Convert("66d4ef90-df6f-4870-9df6-b3cdf6445e96", S(2.5))[0].sVal);
+        }
+
+        [Fact]
+        public void C5_CoefficientAndRoughnessSelection()
+        {
+            IArgumentData c0 = Convert("a0e6d24a-9f21-48a6-9bf7-f089c08cf180", A(1, 2, 1), A(0.975, 0.9, 0.8), A(0.62, 0.6, 0.5), A(true, true, false))[0];
+            Assert.Equal("[0.975, 0.6, ]", Show(c0));
+            Assert.Null(c0.ValueAt(2).rVal);
+
+            Assert.Equal(0.975, Convert("83AD72F4-8986-4C3B-9FE4-0BB368349909", S(new ArgumentIntData(null)), S(0.62), S(0.975))[0].rVal);
+            Assert.Null(Convert("f38a2f67-c214-41e7-8925-407cb743d4f6", S(true), S(1e-4), S(2e-4))[0].rVal);
+        }
+    }
+}
