@@ -101,5 +101,84 @@ namespace BelneLia.Adb.DataModel.Tests
             Assert.Equal(0.975, Convert("83AD72F4-8986-4C3B-9FE4-0BB368349909", S(new ArgumentIntData(null)), S(0.62), S(0.975))[0].rVal);
             Assert.Null(Convert("f38a2f67-c214-41e7-8925-407cb743d4f6", S(true), S(1e-4), S(2e-4))[0].rVal);
         }
+        [Fact]
+        public void C6_ReliefDeviceGuidAndVesselHeating()
+        {
+            var device = new DataModel.AdbSeReliefDevice(NewTop());
+            IArgumentData guids = Convert("d4116100-bb16-4b15-9f90-ff3476275299", Ids("L1", Ids("V", device), "L2", A()))[0];
+            Assert.Equal("[L1:[V:" + device.MyGuid + "], L2:<unset>]", Show(guids));
+
+            Assert.Equal(false, Convert("dd6c246b-f7bf-4365-bce0-ff00395d0f9f", S(1), null, S(2))[0].bVal);
+            Assert.Equal(true, Convert("dd6c246b-f7bf-4365-bce0-ff00395d0f9f", S(1), S(0))[0].bVal);
+        }
+
+        [Fact]
+        public void C7_HeatExchangerAndReboilerDescriptors()
+        {
+            Assert.Equal("AES", Convert("44fd5d9a-b53f-47ec-9ff1-9174bab97d31", S("A"), S("E"), S("S"))[0].sVal);
+            Assert.Equal("Thermosiphon", Convert("30c91135-9ea5-4612-b420-0ca1ffdd419f", S(1.0), S(1))[0].sVal);
+            Assert.Equal("Kettle", Convert("30c91135-9ea5-4612-b420-0ca1ffdd419f", S(new ArgumentRealData(null)), S(1))[0].sVal);
+            Assert.Null(Convert("30c91135-9ea5-4612-b420-0ca1ffdd419f", S(1.0), S(0))[0]);
+
+            IArgumentData[] sides = Convert("15cf4dc0-3071-4893-aa9d-94ac59a1307c", Ids("S1", "x", "S2", "y"), Ids("T1", "z"), S(1));
+            Assert.Equal("[[z]]", Show(sides[0]));
+            Assert.Equal("[[x, y]]", Show(sides[1]));
+            Assert.Null(Convert("15cf4dc0-3071-4893-aa9d-94ac59a1307c", Ids("S1", "x"), Ids("T1", "z"), S(2)));
+        }
+
+        [Fact]
+        public void C8_LngHeatCurveAndPass()
+        {
+            var layer = A(A(A(1, 2, 3, 150.0), A(4, 5, 6, 7.5)));
+            Assert.Equal("[[150, 7.5]]", Show(Convert("517f1a5e-9a01-4243-835d-ec220de1e486", layer)[0]));
+            Assert.Equal("[[1, 4]]", Show(Convert("a61b9087-549b-4a6f-b796-d1d0e252d298", layer)[0]));
+            Assert.Equal("[0.25, <unset>]", Show(Convert("265e00da-ca6e-45df-bd43-e38a1e5487d8", A(A(0, 0, 0.25), A(0, 0, -32767)))[0]));
+        }
+
+        [Fact]
+        public void C9_ScalarFallbacksAndPercentToFraction()
+        {
+            IArgumentData basis = Convert("41f77a3b-6e1b-47eb-8bda-f248b3a4c9d7", A(1.5, null, double.NaN, new ArgumentRealData(null)), A(9, 8, 7, 6))[0];
+            Assert.Equal("[1.5, 8, 7, 6]", Show(basis));
+
+            Assert.Equal("", Convert("c4691dfb-81bf-4ac8-8db7-9f73a7cbb755", S(new ArgumentRealData(null)))[0].sVal);
+            Assert.Equal("abc", Convert("56543643-416d-4f2f-a83c-45c985fccfb9", S("abc"))[0].sVal);
+            Assert.Equal(5.0, Convert("a513bd52-59bd-499e-b38b-5bd84113c4c2", S(-32767), S(5.0))[0].rVal);
+            Assert.Equal(0.25, Convert("00e9a5a9-34ad-4686-91e9-e7fe8ec465b1", S(25.0))[0].rVal);
+            Assert.Null(Convert("00e9a5a9-34ad-4686-91e9-e7fe8ec465b1", S(new ArgumentRealData(null)))[0]);
+        }
+
+        [Fact]
+        public void C10_ActiveColumnAnalysisOptionValue()
+        {
+            IArgumentData packing = Convert("eeecf7b7-e1e7-4749-82ee-5350a0257db3", A(A(0.5, 1.2)), A("TRUE"), A(Ids("Height", "m", "Diameter", "m")))[0];
+            Assert.Equal("[Height:0.5, Diameter:1.2]", Show(packing));
+
+            Assert.Equal(20, Convert("2359eb58-8164-40cc-87a6-1c6212abc02e", A(10, 20, 30), A("FALSE", "true", "FALSE"))[0].iVal);
+            Assert.Null(Convert("2359eb58-8164-40cc-87a6-1c6212abc02e", A(10, 20, 30), A("FALSE", "FALSE", "FALSE"))[0]);
+            Assert.Equal("[50]", Show(Convert("0002bbeb-6dbc-4c19-9963-6551fd732fb7", A(A(0.1), A(0.5)), A("FALSE", "TRUE"))[0]));
+        }
+
+        [Fact]
+        public void C11_StageHydraulicsForTrayAndPackedSections()
+        {
+            IArgumentData profile = Ids("1", 0.1, "2", 0.2, "3", 0.3, "4", 0.4);
+            IArgumentData tray = Convert("89f96d43-0261-4135-ba16-f7bdc1f264b4", profile, A(A(2)), A(A(3)), A("TRUE"), A(A("CS-1")))[0];
+            Assert.Equal("[CS-1:[2:0.2, 3:0.3]]", Show(tray));
+            Assert.Null(Convert("89f96d43-0261-4135-ba16-f7bdc1f264b4", profile, A(A(2)), A(A(3)), A(), A(A("CS-1")))[0]);
+
+            Assert.Equal("[CS-1:0.3]", Show(Convert("746adf30-8526-4eaa-aabd-68e4eb2c95c0", profile, A(A(3)), A("TRUE"), A(A("CS-1")))[0]));
+            Assert.Equal("[CS-1:0.2]", Show(Convert("67d26c89-9daf-44fc-9137-864af5f03eb5", profile, A(A(3)), A("TRUE"), A(A("CS-1")))[0]));
+        }
+
+        [Fact]
+        public void C12_StagesPerColumnSection()
+        {
+            IArgumentData stages = Convert("640f7845-8d50-43cd-94ff-892bdd3e65de", A(A(1, 1), A(2, 10)), A(A(1, 1), A(8, 20)), A("FALSE", "TRUE"), A(A("a", "b"), A("Sec1", "Sec2")))[0];
+            Assert.Equal("[Sec1:7, Sec2:11]", Show(stages));
+
+            Assert.Equal("[S1:6]", Show(Convert("a572f7a5-abe5-40f9-adb5-cf142f08a763", A(Ids("S1", 8)), A(A(3)), A("TRUE"))[0]));
+            Assert.Equal("[<unset>]", Show(Convert("a572f7a5-abe5-40f9-adb5-cf142f08a763", A(Ids("S1", new ArgumentIntData(null))), A(A(3)), A("TRUE"))[0]));
+        }
     }
 }
