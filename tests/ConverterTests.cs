@@ -169,6 +169,7 @@ namespace BelneLia.Adb.DataModel.Tests
 
             Assert.Equal("[CS-1:0.3]", Show(Convert("746adf30-8526-4eaa-aabd-68e4eb2c95c0", profile, A(A(3)), A("TRUE"), A(A("CS-1")))[0]));
             Assert.Equal("[CS-1:0.2]", Show(Convert("67d26c89-9daf-44fc-9137-864af5f03eb5", profile, A(A(3)), A("TRUE"), A(A("CS-1")))[0]));
+            Assert.Equal("[1:0.5, 2:0.5, 3:0.5, 4:0.7, 5:0.7]", Show(Convert("d3924d83-9a4f-480f-9d2a-ef8dcb6a4d61", A(A(0.5, 0.7)), A("TRUE"), A(A(1, 4)), A(A(3, 5)))[0]));
         }
 
         [Fact]
@@ -179,6 +180,163 @@ namespace BelneLia.Adb.DataModel.Tests
 
             Assert.Equal("[S1:6]", Show(Convert("a572f7a5-abe5-40f9-adb5-cf142f08a763", A(Ids("S1", 8)), A(A(3)), A("TRUE"))[0]));
             Assert.Equal("[<unset>]", Show(Convert("a572f7a5-abe5-40f9-adb5-cf142f08a763", A(Ids("S1", new ArgumentIntData(null))), A(A(3)), A("TRUE"))[0]));
+        }
+        [Fact]
+        public void C13_TrayAndPackingValuesFromStageProfiles()
+        {
+            IArgumentData pressures = A(101, 102, 103, 104, 105, 106, 107, 108);
+            IArgumentData temperatures = A(300, 310, 320, 330, 340, 350, 360, 370);
+            IArgumentData[] packing = Convert("0f7a5f5a-04fe-46b4-a19b-be020f572348", A(Ids("Sec1", 3, "Sec2", 4)), A(A(8, 6)), A(A(2, 1)), A("TRUE"), pressures, temperatures);
+            Assert.Equal("[Sec1:103, <unset>]", Show(packing[0]));
+            Assert.Equal("[Sec1:370, <unset>]", Show(packing[1]));
+
+            // A start stage of 0, or none at all, skips the section.
+            foreach (IArgumentData start in new[] { S(0), S(new ArgumentIntData(null)) })
+            {
+                IArgumentData[] skipped = Convert("0f7a5f5a-04fe-46b4-a19b-be020f572348", A(Ids("Sec1", start)), A(A(8)), A(A(2)), A("TRUE"), pressures, temperatures);
+                Assert.Equal("[<unset>] | [<unset>]", Show(skipped[0]) + " | " + Show(skipped[1]));
+            }
+
+            IArgumentData starts = A(Ids("T1", 2, "T2", new ArgumentIntData(null)));
+            IArgumentData spacing = A(0.5, 0.6, 0.7, 0.8, 0.9);
+            IArgumentData[] full = Convert("156347d0-f6c9-46a4-bbcb-3d49af0c085b", starts, A(A(3, 4)), A(A(1, 1)), A("TRUE"), spacing);
+            Assert.Equal("[T1:[0.6, 0.7], <unset>] | [T1:[0.7, 0.8], <unset>]", Show(full[0]) + " | " + Show(full[1]));
+
+            IArgumentData partial = Convert("bcc27cbf-4667-4728-a9df-fd5edeac7d99", starts, A(A(3, 4)), A(A(null, null)), A("TRUE"), spacing)[0];
+            Assert.Equal("[T1:0.6, <unset>]", Show(partial));
+
+            IArgumentData[] split = Convert("46c624fb-d98f-4fdb-bcd5-8fc89a4605f2", starts, A(A(3, 4)), A(A(-32767, -32767)), A("TRUE"), spacing, A(1, 2, 3, 4, 5));
+            Assert.Equal("[T1:[0.5], <unset>] | [T1:[4], <unset>]", Show(split[2]) + " | " + Show(split[3]));
+        }
+
+        [Fact]
+        public void C14_ColumnFeedStageAndFeedPressure()
+        {
+            IArgumentData pressures = Convert("b6e59497-66b9-497a-8d20-373f46be3089", A(1.0, 1.1, 1.2, 1.3, 1.4), A(3, 0, 3, 5, null, new ArgumentIntData(null)))[0];
+            Assert.Equal("[3:1.2, 1:1, 5:1.4]", Show(pressures));
+            Assert.Null(Convert("b6e59497-66b9-497a-8d20-373f46be3089", A(1.0), S(3))[0]);
+
+            Assert.Equal("[7, <unset>]", Show(Convert("c4bf3162-394f-48c4-b50b-db8371acae65", A(4, 7))[0]));
+            Assert.Equal(4, Convert("c51573a2-7b95-4f0e-a0f9-132b0ff97a1a", A(4, 5))[0].iVal);
+            Assert.Null(Convert("c51573a2-7b95-4f0e-a0f9-132b0ff97a1a", new IArgumentData[] { null })[0]);
+        }
+
+        [Fact]
+        public void C15_ColumnSubObjectIdPrefixing()
+        {
+            const string pumparound = "56002cd7-b6e7-4010-8939-44e9319cca12";
+            Assert.Equal("[Pumparound 1:5, Pumparound 2:6]", Show(Convert(pumparound, Ids("1", 5, "2", 6))[0]));
+            Assert.Equal("[Side Stripper 1:5]", Show(Convert("1a2a87fb-446a-4375-a5c9-dacbd98e934c", Ids("1", 5))[0]));
+            Assert.Equal("[1:5, <unset>, <unset>]", Show(ConvertBack(pumparound, Ids("Pumparound 1", 5, "P2", 6, "Pumparound 3", 7))[0]));
+        }
+
+        [Fact]
+        public void C16_SideStripperRegroupingAndInletOutlet()
+        {
+            const string regroup = "1e7d8b27-104d-4709-9661-3348865e0830";
+            Assert.Equal("[Side Stripper S1:[1:20, 2:10], Side Stripper S2:[1:30]]", Show(Convert(regroup, Ids("2 S1", 10, "1 S1", 20, "1 S2", 30))[0]));
+            Assert.Equal("[Side Stripper S1:[1:20]]", Show(Convert(regroup, Ids("1 S1", 20, "1 S1", 99))[0]));
+
+            IArgumentData[] inOut = Convert("89235cef-e3c5-4f08-a38a-4792d05549ff", Ids("SS1", Ids("S-IN", "FROM", "S-OUT", "TO")), Ids("SS1", Ids("S-IN", 1.5, "S-OUT", 2.5)));
+            Assert.Equal("[Side Stripper SS1:[S-IN:1.5]] | [Side Stripper SS1:[S-OUT:2.5]]", Show(inOut[0]) + " | " + Show(inOut[1]));
+        }
+
+        [Fact]
+        public void C17_StripperHoldupSumAndPhaseSplit()
+        {
+            const string holdup = "45315652-cba7-43c4-9a1a-3cf09eece9ee";
+            Assert.Equal("[1:2, 2:4.5, 3:4]", Show(Convert(holdup, Ids("1", 2, "2", 3), Ids("2", 1.5, "3", 4))[0]));
+            Assert.Equal("[1:2]", Show(Convert(holdup, Ids("", 9, "1", 2), Ids("4", new ArgumentRealData(null)))[0]));
+
+            IArgumentData[] phases = Convert("e9eb6a51-3d61-42c7-bff7-4e381d361c37", Ids("1", Ids("VAPOR", 0.3, "LIQUID 1", 0.7, "SOLID", 0.0)));
+            Assert.Equal("[] | [1:0.7] | [] | [1:0.3]", string.Join(" | ", Array.ConvertAll(phases, Show)));
+        }
+
+        [Fact]
+        public void C18_PumparoundStreamNameOrValue()
+        {
+            IArgumentData pumparounds = Ids("1", Ids("PA1-RET", 350, "PA1-DRAW", 420), "2", Ids("X", null));
+            Assert.Equal("[1:PA1-RET]", Show(Convert("59c47f44-b810-432e-a9e2-6cc7bdebf7c6", pumparounds, A("a", "b"), S("TRUE"))[0]));
+            Assert.Equal("[1:350]", Show(Convert("59c47f44-b810-432e-a9e2-6cc7bdebf7c6", pumparounds, A("a", "b"), S("FALSE"))[0]));
+            Assert.Null(Convert("59c47f44-b810-432e-a9e2-6cc7bdebf7c6", pumparounds, A("a", "b"), S(""))[0]);
+        }
+
+        [Fact]
+        public void C19_FirstOrDefaultAndTwoIdReshaping()
+        {
+            Assert.Equal("[A:[1], B:[2]]", Show(Convert("65a2a7b9-bdd8-4af5-b2d7-6fade0cd813b", Ids("A", 1, "B", 2))[0]));
+            Assert.Equal("[A:1, B:2]", Show(ConvertBack("65a2a7b9-bdd8-4af5-b2d7-6fade0cd813b", Ids("A", A(1), "B", A(2)))[0]));
+            Assert.Equal(1, Convert("fea7decd-c39f-444e-ba8d-f28b165e2c96", A(1, 2))[0].iVal);
+            Assert.Null(Convert("fea7decd-c39f-444e-ba8d-f28b165e2c96", A())[0]);
+            Assert.Equal("[1]", Show(Convert("7854486e-8c8d-4c6c-b7ca-ad96977b240c", S(1))[0]));
+
+            const string twoId = "25b7f813-d109-4ab9-a3a1-135202a6779f";
+            const string twoIdStripper = "c8511bf8-860d-4718-aee8-6b0e67b29c28";
+            Assert.Equal("[X:[a:[1], b:[2]]]", Show(Convert(twoId, Ids("X", Ids("a", 1, "b", 2)))[0]));
+            Assert.Equal("[X:[a:1, b:2]]", Show(ConvertBack(twoId, Ids("X", Ids("a", A(1), "b", A(2))))[0]));
+            Assert.Equal("[Side Stripper X:[a:[1], b:[2]]]", Show(Convert(twoIdStripper, Ids("X", Ids("a", 1, "b", 2)))[0]));
+            Assert.Equal("[X:[a:1, b:2]]", Show(ConvertBack(twoIdStripper, Ids("Side Stripper X", Ids("a", A(1), "b", A(2))))[0]));
+        }
+
+        [Fact]
+        public void C20_StandardConnectionsPassDataThrough()
+        {
+            IArgumentData five = S(5);
+            Assert.Same(five, Convert("3cb8b9ad-9036-4391-ac5f-4322036f9eeb", five)[0]);
+            IArgumentData array = A(A(1, 2));
+            Assert.Same(array, ConvertBack("059fe2ae-a6d5-4d99-b5b8-7b223ed41b7d", array)[0]);
+        }
+
+        [Fact]
+        public void C21_InternalStreamSimulationWrapping()
+        {
+            Assert.Equal("[Simulation:[S1:3]]", Show(Convert("e09b2226-74a9-4dfc-b8ef-d65a6cc02f11", Ids("S1", 3))[0]));
+            Assert.Equal("[S1:3]", Show(ConvertBack("a1f169fb-b232-440d-87ea-559570becba0", Ids("Simulation", Ids("S1", 3)))[0]));
+
+            const string parentColumn = "a6b57f8d-7420-4d81-b567-20d676e37aae";
+            IArgumentData[] sides = Convert(parentColumn, Ids("S1", Ids("1", 3, "2", 7)));
+            Assert.Equal("[Simulation:[S1 1:3]] | [Simulation:[S1 2:7]]", Show(sides[0]) + " | " + Show(sides[1]));
+            sides = Convert(parentColumn, Ids("S2", Ids("1", 5, "3", 9)));
+            Assert.Equal("[Simulation:[S2 1:5]] | [Simulation:[<unset>]]", Show(sides[0]) + " | " + Show(sides[1]));
+        }
+
+        [Fact]
+        public void C22_StreamRenumberingRankingNamingAndVaporPick()
+        {
+            Assert.Equal("[0:a, 4:b]", Show(Convert("afaca3c6-5487-40fc-b958-ad566e1cef21", Ids("1", "a", "5", "b"))[0]));
+            Assert.Equal("[1:9, 2:10, 3:F1]", Show(Convert("7d99fec1-665b-4b71-bff9-2383deb9b115", Ids("F2", "x", "10", "x", "9", "x", "F1", "x"), A(), A("F2"))[0]));
+            Assert.Equal("[1:S1, 2:S2]", Show(Convert("e928bc7a-91a8-4062-afa4-16747b1ea665", Ids("1", 1, "2", 2), A("S1", "S2"))[0]));
+            Assert.Equal("[1:1, 2:2]", Show(Convert("a41f2d77-945d-44ee-a006-538bda6658f9", A(7, 8))[0]));
+            Assert.Equal("V1", Convert("46f754c0-e6fb-438a-9a90-44c83683d0a5", A("L1", "V1"), A("Liquid", "VAPOR"))[0].sVal);
+            Assert.Null(Convert("46f754c0-e6fb-438a-9a90-44c83683d0a5", A("L1", "L2"), A("Liquid", "Liquid"))[0]);
+        }
+
+        [Fact]
+        public void C23_StreamPropertyLookup()
+        {
+            var holder = new AdbPropertyHolder(NewTop(), null);
+            holder.StorePropertySP("HMX", "MIXED", "TOTAL", "", -1.2e6);
+            Assert.Equal(-1.2e6, Convert("5a47ba56-049d-49eb-b509-11fdc847d142", S(holder), S("HMX"), S("MIXED"), S("TOTAL"))[0].rVal);
+            Assert.Equal(-1.2e6, Convert("5a962313-5f36-42bb-979f-eeed2c65885e", A(holder), S("HMX"), S("MIXED"), S("TOTAL"))[0].rVal);
+
+            IArgumentData missing = Convert("5a47ba56-049d-49eb-b509-11fdc847d142", S(holder), S("CPMX"), S("MIXED"), S("TOTAL"))[0];
+            Assert.NotNull(missing);
+            Assert.Null(missing.rVal);
+            Assert.Null(Convert("5a47ba56-049d-49eb-b509-11fdc847d142", S("not a holder"), S("HMX"))[0]);
+        }
+
+        [Fact]
+        public void C24_TearStreamValuesFromConvergenceLoops()
+        {
+            const string tear = "965072ca-a292-485f-8998-bdf5435db138";
+            IArgumentData blocks = Ids("RT1", "H1", "RT2", "H2", "H1:RT1", 5.5, "H2:RT2", 6.5);
+            IArgumentData[] result = Convert(tear, A(A("i1", "H1", "B1"), A("i2", "H2", "B2")), blocks);
+            Assert.Equal("[H1:H1, H2:H2]", Show(result[0]));
+            Assert.Null(result[1]);
+
+            result = Convert(tear, A(A("i1", "H1", "B1")), blocks);
+            Assert.Equal("[]", Show(result[0]));
+            Assert.Null(result[1]);
         }
     }
 }
