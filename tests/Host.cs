@@ -145,5 +145,12 @@ namespace BelneLia.Adb.DataModel.Tests
                 destination.Inlets.Append(s.ID, s.Destination);
             }
         }
+        /// <summary>
+        /// The keys of an array, comma separated.
+        /// </summary>
+        public static string Keys<TKey, TValue>(AdbBaseArray<TKey, TValue> array)
+        {
+            return string.Join(",", Enumerable.Range(0, array.Length).Select(i => array.IDAtLocation(i)));
+        }
     }
 }
