@@ -10,28 +10,20 @@ namespace BelneLia.Adb.DataModel
     /// </summary>
     public abstract class OverrideComponentArray : IAdbBaseObject
     {
-        /// <summary>
-        /// The substream the values are computed from.
-        /// </summary>
-        protected readonly AdbSubstream _substream;
+        private readonly AdbSubstream _substream;
+        private readonly Func<AdbSubstream, AdbBaseArray<AdbComponent, double>> _fractions;
+        private readonly Func<AdbSubstream, AdbComponent, double, double?> _compute;
 
         /// <summary>
-        /// Creates the view of substream.
+        /// Creates the view of substream: fractions gives the array whose components the view lists,
+        /// compute the value of a component from its fraction (null when an input is missing).
         /// </summary>
-        protected OverrideComponentArray(AdbSubstream substream)
+        protected OverrideComponentArray(AdbSubstream substream, Func<AdbSubstream, AdbBaseArray<AdbComponent, double>> fractions, Func<AdbSubstream, AdbComponent, double, double?> compute)
         {
             _substream = substream;
+            _fractions = fractions;
+            _compute = compute;
         }
-
-        /// <summary>
-        /// The fraction array whose components the view lists.
-        /// </summary>
-        protected abstract AdbBaseArray<AdbComponent, double> Fractions { get; }
-
-        /// <summary>
-        /// The value of component c, whose fraction is fraction; null when an input is missing.
-        /// </summary>
-        protected abstract double? Compute(AdbComponent c, double fraction);
 
         /// <summary>
         /// The fraction of component c in fractions, or null.
@@ -43,12 +35,20 @@ namespace BelneLia.Adb.DataModel
         }
 
         /// <summary>
+        /// A flow times the cycle time, per train; null without trains.
+        /// </summary>
+        protected static double? PerCycle(AdbSubstream s, double flow)
+        {
+            return s.NumberOfTrains == 0 ? null : flow * s.CycleTime / s.NumberOfTrains;
+        }
+
+        /// <summary>
         /// Answers ValueAt(component or its ID), ValueAtLocation(i), IDAtLocation(i), FindID(component) and the count.
         /// </summary>
         public object ExecuteMethod(object[] id, int currentIndex, object[] arguments)
         {
             object returnValue = null;
-            AdbBaseArray<AdbComponent, double> fractions = Fractions;
+            AdbBaseArray<AdbComponent, double> fractions = _fractions(_substream);
             if (currentIndex == (id.Length - 1) && fractions != null)
             {
                 string method = ((string)id[currentIndex]).ToUpper();
@@ -80,7 +80,7 @@ namespace BelneLia.Adb.DataModel
 
         private object ValueAtLocation(AdbBaseArray<AdbComponent, double> fractions, int index)
         {
-            return Compute(fractions.IDAtLocation(index), fractions.ValueAtLocation(index));
+            return _compute(_substream, fractions.IDAtLocation(index), fractions.ValueAtLocation(index));
         }
 
         /// <summary>
@@ -146,24 +146,9 @@ namespace BelneLia.Adb.DataModel
         /// <summary>
         /// Creates the view of substream.
         /// </summary>
-        public OverrideMolarComponentFlows(AdbSubstream substream) : base(substream)
+        public OverrideMolarComponentFlows(AdbSubstream substream)
+            : base(substream, s => s.MoleFractions, (s, c, fraction) => fraction * s.GetResolvedMolarFlow())
         {
-        }
-
-        /// <summary>
-        /// The mole fractions.
-        /// </summary>
-        protected override AdbBaseArray<AdbComponent, double> Fractions
-        {
-            get { return _substream.MoleFractions; }
-        }
-
-        /// <summary>
-        /// The fraction times the molar flow.
-        /// </summary>
-        protected override double? Compute(AdbComponent c, double fraction)
-        {
-            return fraction * _substream.GetResolvedMolarFlow();
         }
     }
 
@@ -175,24 +160,9 @@ namespace BelneLia.Adb.DataModel
         /// <summary>
         /// Creates the view of substream.
         /// </summary>
-        public OverrideMassComponentFlows(AdbSubstream substream) : base(substream)
+        public OverrideMassComponentFlows(AdbSubstream substream)
+            : base(substream, s => s.MassFractions, (s, c, fraction) => fraction * s.GetResolvedMassFlow())
         {
-        }
-
-        /// <summary>
-        /// The mass fractions.
-        /// </summary>
-        protected override AdbBaseArray<AdbComponent, double> Fractions
-        {
-            get { return _substream.MassFractions; }
-        }
-
-        /// <summary>
-        /// The fraction times the mass flow.
-        /// </summary>
-        protected override double? Compute(AdbComponent c, double fraction)
-        {
-            return fraction * _substream.GetResolvedMassFlow();
         }
     }
 
@@ -204,24 +174,9 @@ namespace BelneLia.Adb.DataModel
         /// <summary>
         /// Creates the view of substream.
         /// </summary>
-        public OverrideMolarComponentCylceFlows(AdbSubstream substream) : base(substream)
+        public OverrideMolarComponentCylceFlows(AdbSubstream substream)
+            : base(substream, s => s.MoleFractions, (s, c, fraction) => fraction * s.GetMolarFlowPerCycle())
         {
-        }
-
-        /// <summary>
-        /// The mole fractions.
-        /// </summary>
-        protected override AdbBaseArray<AdbComponent, double> Fractions
-        {
-            get { return _substream.MoleFractions; }
-        }
-
-        /// <summary>
-        /// The fraction times the molar flow per cycle.
-        /// </summary>
-        protected override double? Compute(AdbComponent c, double fraction)
-        {
-            return fraction * _substream.GetMolarFlowPerCycle();
         }
     }
 
@@ -233,24 +188,9 @@ namespace BelneLia.Adb.DataModel
         /// <summary>
         /// Creates the view of substream.
         /// </summary>
-        public OverrideMassComponentCycleFlows(AdbSubstream substream) : base(substream)
+        public OverrideMassComponentCycleFlows(AdbSubstream substream)
+            : base(substream, s => s.MassFractions, (s, c, fraction) => fraction * s.GetMassFlowPerCycle())
         {
-        }
-
-        /// <summary>
-        /// The mass fractions.
-        /// </summary>
-        protected override AdbBaseArray<AdbComponent, double> Fractions
-        {
-            get { return _substream.MassFractions; }
-        }
-
-        /// <summary>
-        /// The fraction times the mass flow per cycle.
-        /// </summary>
-        protected override double? Compute(AdbComponent c, double fraction)
-        {
-            return fraction * _substream.GetMassFlowPerCycle();
         }
     }
 
@@ -262,24 +202,9 @@ namespace BelneLia.Adb.DataModel
         /// <summary>
         /// Creates the view of substream.
         /// </summary>
-        public OverrideMoleCompFlowRatesDuringOper(AdbSubstream substream) : base(substream)
+        public OverrideMoleCompFlowRatesDuringOper(AdbSubstream substream)
+            : base(substream, s => s.MoleFractions, (s, c, fraction) => fraction * s.GetMolarFlowRateDuringOperations())
         {
-        }
-
-        /// <summary>
-        /// The mole fractions.
-        /// </summary>
-        protected override AdbBaseArray<AdbComponent, double> Fractions
-        {
-            get { return _substream.MoleFractions; }
-        }
-
-        /// <summary>
-        /// The fraction times the molar flow rate during operations.
-        /// </summary>
-        protected override double? Compute(AdbComponent c, double fraction)
-        {
-            return fraction * _substream.GetMolarFlowRateDuringOperations();
         }
     }
 
@@ -291,24 +216,9 @@ namespace BelneLia.Adb.DataModel
         /// <summary>
         /// Creates the view of substream.
         /// </summary>
-        public OverrideMassCompFlowRatesDuringOper(AdbSubstream substream) : base(substream)
+        public OverrideMassCompFlowRatesDuringOper(AdbSubstream substream)
+            : base(substream, s => s.MassFractions, (s, c, fraction) => fraction * s.GetMassFlowrateDuringOperations())
         {
-        }
-
-        /// <summary>
-        /// The mass fractions.
-        /// </summary>
-        protected override AdbBaseArray<AdbComponent, double> Fractions
-        {
-            get { return _substream.MassFractions; }
-        }
-
-        /// <summary>
-        /// The fraction times the mass flow rate during operations.
-        /// </summary>
-        protected override double? Compute(AdbComponent c, double fraction)
-        {
-            return fraction * _substream.GetMassFlowrateDuringOperations();
         }
     }
 
@@ -320,53 +230,23 @@ namespace BelneLia.Adb.DataModel
         /// <summary>
         /// Creates the view of substream.
         /// </summary>
-        public OverrideIdealLiqVolComponentFlowPerCycle(AdbSubstream substream) : base(substream)
+        public OverrideIdealLiqVolComponentFlowPerCycle(AdbSubstream substream)
+            : base(substream, s => s.IdealLiqVolComponentFlow, (s, c, fraction) => PerCycle(s, fraction))
         {
-        }
-
-        /// <summary>
-        /// The ideal liquid volume flows of the components.
-        /// </summary>
-        protected override AdbBaseArray<AdbComponent, double> Fractions
-        {
-            get { return _substream.IdealLiqVolComponentFlow; }
-        }
-
-        /// <summary>
-        /// The component's flow times the cycle time, per train.
-        /// </summary>
-        protected override double? Compute(AdbComponent c, double fraction)
-        {
-            if (_substream.NumberOfTrains == 0)
-            {
-                return null;
-            }
-            return fraction * _substream.CycleTime / _substream.NumberOfTrains;
         }
     }
 
     /// <summary>
     /// IdealLiqVolComponentFlowDuringOper = IdealLiqVolComponentFlowPerCycle[c] / OperationTime
     /// </summary>
-    public class OverrideIdealLiqVolComponentFlowDuringOper : OverrideIdealLiqVolComponentFlowPerCycle
+    public class OverrideIdealLiqVolComponentFlowDuringOper : OverrideComponentArray
     {
         /// <summary>
         /// Creates the view of substream.
         /// </summary>
-        public OverrideIdealLiqVolComponentFlowDuringOper(AdbSubstream substream) : base(substream)
+        public OverrideIdealLiqVolComponentFlowDuringOper(AdbSubstream substream)
+            : base(substream, s => s.IdealLiqVolComponentFlow, (s, c, fraction) => s.OperationTime == 0.0 ? null : PerCycle(s, fraction) / s.OperationTime)
         {
-        }
-
-        /// <summary>
-        /// The component's flow per cycle over the operation time.
-        /// </summary>
-        protected override double? Compute(AdbComponent c, double fraction)
-        {
-            if (_substream.OperationTime == 0.0)
-            {
-                return null;
-            }
-            return base.Compute(c, fraction) / _substream.OperationTime;
         }
     }
 
@@ -378,28 +258,9 @@ namespace BelneLia.Adb.DataModel
         /// <summary>
         /// Creates the view of substream.
         /// </summary>
-        public OverrideMolecularWeightComponents(AdbSubstream substream) : base(substream)
+        public OverrideMolecularWeightComponents(AdbSubstream substream)
+            : base(substream, s => s.MoleFractions, (s, c, fraction) => fraction == 0.0 ? null : s.MolecularWeight * FractionOf(s.MassFractions, c) / fraction)
         {
-        }
-
-        /// <summary>
-        /// The mole fractions.
-        /// </summary>
-        protected override AdbBaseArray<AdbComponent, double> Fractions
-        {
-            get { return _substream.MoleFractions; }
-        }
-
-        /// <summary>
-        /// The molecular weight times the component's mass fraction over its mole fraction.
-        /// </summary>
-        protected override double? Compute(AdbComponent c, double fraction)
-        {
-            if (fraction == 0.0)
-            {
-                return null;
-            }
-            return _substream.MolecularWeight * FractionOf(_substream.MassFractions, c) / fraction;
         }
     }
 }
