@@ -13,7 +13,7 @@ namespace BelneLia.Adb.DataModel.Tests
     public class ConverterTests
     {
         [Theory]
-        [InlineData("44aa6e84-6901-4885-917e-34a4fcc47e59", "6b4bbb25-fc82-4f91-9858-591505d678a1", 13, "T")]
+        [InlineData("44aa6e84-6901-4885-917e-34a4fcc47e59", "6b4bbb25-fc82-4f91-9858-591505d678a1", 10, "P")]
         [InlineData("538ef5ad-9575-475e-aea0-56189e442dfe", "79f8dda7-fcb8-4218-bf7d-42eb5ebfff46", 4, "Alloy20")]
         [InlineData("53246814-b71e-4ef2-b6bf-65ee866867f4", "a02f0c99-50d2-47b9-83b7-d7da9bf2dc7c", 6, "CCIDrag")]
         [InlineData("3b899972-3ddf-474a-8721-3795eee6b443", "807d41c7-d98d-4c67-bbb6-476496a9d6db", 3, "VendorSpecific")]
