@@ -261,7 +261,7 @@ namespace BelneLia.Adb.DataModel
         {
             string guid = null;
             AdbFlowsheet fs = GetFlowsheetForPath(paths, index);
-            if (fs != null)
+            if (fs != null && fs.Blocks != null)
             {
                 var block = fs.Blocks.ValueAt(paths[paths.Length - 1]) as AdbBase;
                 if (block != null)
@@ -282,7 +282,7 @@ namespace BelneLia.Adb.DataModel
         {
             AdbBlock block = null;
             AdbFlowsheet fs = GetFlowsheetForPath(paths, index);
-            if (fs != null)
+            if (fs != null && fs.Blocks != null)
             {
                 block = fs.Blocks.ValueAt(paths[paths.Length - 1]) as AdbBlock;
             }
@@ -298,10 +298,14 @@ namespace BelneLia.Adb.DataModel
         public AdbSensitivity GetSensitivityFromPath(string[] paths, int index)
         {
             AdbFlowsheet fs = GetFlowsheetForPath(paths, index);
+            if (fs == null)
+            {
+                return null;
+            }
 
             if (fs.Sensitivity == null)
             {
-                fs.Sensitivity = new AdbBaseArray<String, AdbSensitivity>(Top, this);
+                fs.Sensitivity = new AdbBaseArray<String, AdbSensitivity>(Top, fs);
             }
             if (fs.Sensitivity.ValueAt(paths[paths.Length - 1]) == null)
             {
@@ -384,7 +388,7 @@ namespace BelneLia.Adb.DataModel
         {
             AdbController ctlr = null;
             AdbFlowsheet fs = GetFlowsheetForPath(paths, index);
-            if (fs != null)
+            if (fs != null && fs.Controllers != null)
             {
                 ctlr = fs.Controllers.ValueAt(paths[paths.Length - 1]) as AdbController;
             }
@@ -409,8 +413,8 @@ namespace BelneLia.Adb.DataModel
                 else
                 {
                     //If not last array, the next sim block should be a column
-                    AdbBlock mblock = Blocks.ValueAt(paths[index]) as AdbBlock;
-                    if (mblock != null)
+                    AdbBlock mblock = Blocks == null ? null : Blocks.ValueAt(paths[index]) as AdbBlock;
+                    if (mblock != null && mblock.SubFlowsheets != null)
                     {
                         AdbFlowsheet mflow = mblock.SubFlowsheets.ValueAt("Simulation") as AdbFlowsheet;
                         if (mflow != null)
@@ -500,8 +504,9 @@ namespace BelneLia.Adb.DataModel
                                 var subBlock = (AdbBlock)subFs.Blocks.ValueAtLocation(0);
                                 subFs.RemoveBlockRecord(subBlock);
                             }
-                            _top.RecordMap.Remove(subFs.MyGuid, -1L);
                         }
+                        _top.RecordMap.Remove(subFs.MyGuid, -1L);
+                        _top.NotifyOnRecordDelete(subFs);
                     }
                 }
             }
@@ -1058,6 +1063,16 @@ namespace BelneLia.Adb.DataModel
                         if (AdbTopRecord.ShouldWriteDeletedOrphans)
                         {
                             TraceDeletedObject(stream.GetType().Name, stream.ID, stream.MyGuid.ToString(), "AdbFlowsheet.Streams", flow.FlowsheetName);
+                        }
+                    }
+                    else if (recType.Equals(typeof(AdbController)) || recType.IsSubclassOf(typeof(AdbController)))
+                    {
+                        AdbController controller = (AdbController)record;
+                        visited.Add(controller.MyGuid.ToString());
+                        flow.RemoveControllerRecord(controller);
+                        if (AdbTopRecord.ShouldWriteDeletedOrphans)
+                        {
+                            TraceDeletedObject(controller.GetType().Name, controller.ID, controller.MyGuid.ToString(), "AdbFlowsheet.Controllers", flow.FlowsheetName);
                         }
                     }
                 }

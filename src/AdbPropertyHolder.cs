@@ -327,8 +327,8 @@ namespace BelneLia.Adb.DataModel
                         else
                             base.CreatedForOutput = 2;
                     }
-
-                    base.CreatedForOutput = 2; // This must be an output data file, because this element only exists there.
+                    else
+                        base.CreatedForOutput = 2; // This must be an output data file, because this element only exists there.
                 }
                 if (reader.NodeType == XmlNodeType.Element && reader.Name.Equals("Row"))
                 {
@@ -1192,12 +1192,12 @@ namespace BelneLia.Adb.DataModel
                     break;
 
                 case 2:
-                case 6:
                 default:
                     rd = new AdbRowDesc() { n = name, s = substream, ph = phase, t = tempbasis };
                     break;
 
                 case 4:
+                case 6:
                     rd = new AdbRowDesc() { n = name, s = substream, ph = phase, t = tempbasis, w = "DRY" };
                     break;
 
@@ -1221,12 +1221,12 @@ namespace BelneLia.Adb.DataModel
                     break;
 
                 case 2:
-                case 6:
                 default:
                     rd = new AdbRowDesc() { n = name, s = substream, ph = phase, t = tempbasis, u = units };
                     break;
 
                 case 4:
+                case 6:
                     rd = new AdbRowDesc() { n = name, s = substream, ph = phase, t = tempbasis, u = units, w = "DRY" };
                     break;
 
@@ -1867,8 +1867,11 @@ namespace BelneLia.Adb.DataModel
                     else if (method.Equals("962455EA-E7D3-4C3B-BD9A-497E10F32B9B"))
                     {
                         DataRow row = _parent.FindRow(new AdbRowDesc(_parent.Top, (string)arguments[0]));
-                        _parent.GetPropertyTable().Rows.Remove(row);
-                        _parent.SetNewChange();
+                        if (row != null)
+                        {
+                            _parent.GetPropertyTable().Rows.Remove(row);
+                            _parent.SetNewChange();
+                        }
                     }
                     else if (method.Equals("78ED98C2-1AE5-4AD1-821F-DF074C713721"))
                     {

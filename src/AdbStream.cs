@@ -137,6 +137,7 @@ namespace BelneLia.Adb.DataModel
                 return Temperature;
 
             retVal = null;
+            bool first = true;
             if (Substreams != null && Substreams.Length > 0)
             {
                 for (int substreamIndex = 0; substreamIndex < Substreams.Length; substreamIndex++)
@@ -144,9 +145,10 @@ namespace BelneLia.Adb.DataModel
                     AdbSubstream substream = Substreams.ValueAtLocation(substreamIndex) as AdbSubstream;
                     if (substream != null)
                     {
-                        if (retVal == null)
+                        if (first)
                         {
                             retVal = substream.GetResolvedTemperature();
+                            first = false;
                         }
                         else if (retVal != substream.GetResolvedTemperature())
                         {
@@ -167,6 +169,7 @@ namespace BelneLia.Adb.DataModel
                 return Pressure;
 
             retVal = null;
+            bool first = true;
             if (Substreams != null && Substreams.Length > 0)
             {
                 for (int substreamIndex = 0; substreamIndex < Substreams.Length; substreamIndex++)
@@ -174,9 +177,10 @@ namespace BelneLia.Adb.DataModel
                     AdbSubstream substream = Substreams.ValueAtLocation(substreamIndex) as AdbSubstream;
                     if (substream != null)
                     {
-                        if (retVal == null)
+                        if (first)
                         {
                             retVal = substream.GetResolvedPressure();
+                            first = false;
                         }
                         else if (retVal != substream.GetResolvedPressure())
                         {

@@ -423,7 +423,8 @@ namespace BelneLia.Adb.DataModel
             AdbBaseArray<AdbComponent, double> solid = null;
 
             int index = 0;
-            while (rdr.Read())
+            bool isEmpty = rdr.IsEmptyElement;
+            while (!isEmpty && rdr.Read())
             {
                 if (rdr.NodeType == XmlNodeType.Element)
                 {
@@ -526,6 +527,13 @@ namespace BelneLia.Adb.DataModel
                 _top.RecordMap.Remove( this.Liquid2.MyGuid, -1 );
                 _top.NotifyOnRecordDelete( this.Liquid2 );
                 this.Liquid2 = null;
+            }
+            if (this.Solid != null)
+            {
+                this.Solid.CleanUp();
+                _top.RecordMap.Remove( this.Solid.MyGuid, -1 );
+                _top.NotifyOnRecordDelete( this.Solid );
+                this.Solid = null;
             }
             if(this.Accumulation != null)
             {

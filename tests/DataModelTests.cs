@@ -114,6 +114,10 @@ namespace BelneLia.Adb.DataModel.Tests
             AdbSensitivity sensitivity = fs.SensitivityFromPath("H1.SENS");
             Assert.NotNull(sensitivity);
             Assert.Same(sensitivity, sub.Sensitivity.ValueAt("SENS"));
+
+            // A path through a missing block, or a flowsheet without controllers, finds nothing.
+            Assert.Null(fs.SensitivityFromPath("NOPE.SENS"));
+            Assert.Null(new AdbFlowsheet(top).SimulationControllerFromPath("C1"));
         }
 
         [Fact]
@@ -128,7 +132,8 @@ namespace BelneLia.Adb.DataModel.Tests
             fs.AddBlock(k2, "K2");
             fs.AddStream(t1, "T1");
             fs.AddStream(t2, "T2");
-            fs.AddController(new AdbController(top), "CC1");
+            var cc1 = new AdbController(top);
+            fs.AddController(cc1, "CC1");
             var ahCase = new AdbAhCase(top);
             ahCase.FluidPackages = new AdbBaseArray<string, AdbAhFluidPackage>(top, ahCase);
             AdbAhFluidPackage fp1 = new AdbAhFluidPackage(top), fp2 = new AdbAhFluidPackage(top);
@@ -141,7 +146,7 @@ namespace BelneLia.Adb.DataModel.Tests
             {
                 fs.SaveObjects();
                 fs.RemoveSavedObject("not-a-guid");
-                foreach (AdbBase kept in new AdbBase[] { k1, t1, fp1 })
+                foreach (AdbBase kept in new AdbBase[] { k1, t1, cc1, fp1 })
                 {
                     fs.RemoveSavedObject(kept.RecordGuid());
                 }
@@ -190,6 +195,11 @@ namespace BelneLia.Adb.DataModel.Tests
             Assert.Equal(0.54, stream.GetResolvedMolarFlow().Value, 12);
             solid.Temperature = 310;
             Assert.Null(stream.GetResolvedTemperature());
+            // An unknown first substream disagrees with a known later one, as in the reverse order.
+            mixed.Temperature = null;
+            solid.Pressure = 101325;
+            Assert.Null(stream.GetResolvedTemperature());
+            Assert.Null(stream.GetResolvedPressure());
 
             mixed.MolecularWeight = 0;
             Assert.Null(mixed.GetResolvedMolarFlow());
@@ -352,6 +362,12 @@ namespace BelneLia.Adb.DataModel.Tests
 
             holder.ClearAll();
             Assert.Equal(0, holder.GetPropertyTable().Rows.Count);
+
+            // Reference type 6 is temperature and dry basis, with or without a unit.
+            holder.StorePropertySPTQ("CP", "MIXED", "", 298.15, "", 75.3, 6, 101325);
+            holder.StoreURPropertySPTQ("CPU", "MIXED", "", 298.15, 9, 75.4, 6, 101325);
+            Assert.Equal(75.3, holder.GetPropertyFull("CP", "MIXED", "", null, "DRY", 1e29, 298.15, 1e29, ""));
+            Assert.Equal(75.4, holder.GetPropertyFullWithUnit("CPU", "MIXED", "", null, "DRY", 1e29, 298.15, 1e29, out unit));
         }
 
         [Fact]
@@ -391,7 +407,7 @@ namespace BelneLia.Adb.DataModel.Tests
             copy.Read(XmlReader.Create(new StringReader("<Record>" + twice + "<O m=\"1\"/></Record>")), cache, 42);
 
             Assert.Equal(holder.GetXmlRepresentation(), copy.GetXmlRepresentation());
-            Assert.Equal(2, copy.CreatedForOutput);
+            Assert.Equal(1, copy.CreatedForOutput);
             Assert.Equal(42, copy.LastChangeNumber);
             Assert.Equal(43, top.NextChangeNumber);
         }
