@@ -15,17 +15,19 @@ namespace BelneLia.Adb.DataModel
 
       IArgumentData[] result = new IArgumentData[1];
       int indexOfSelected = -1;
+      bool found = false;
       foreach (IArgumentData arg in leftArgs[2].Values)
       {
         if (arg != null && arg.IsScalar && string.Equals(arg.sVal, "TRUE", StringComparison.CurrentCultureIgnoreCase))
         {
           indexOfSelected++;
+          found = true;
           break;
         }
         indexOfSelected++;
       }
 
-      if (indexOfSelected >= 0)
+      if (found && indexOfSelected >= 0)
       {
         if (leftArgs[0].ValueAt(indexOfSelected).Values == null || leftArgs[0].ValueAt(indexOfSelected).Values.Count() == 0)
           return result;

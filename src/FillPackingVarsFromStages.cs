@@ -62,6 +62,10 @@ namespace BelneLia.Adb.DataModel
 
                 index++;
             }
+            if (index >= strategic.Length)
+            {
+                return returnValues;
+            }
 
             var startData = start.ValueAt(index);
             var endData = end.ValueAt(index);

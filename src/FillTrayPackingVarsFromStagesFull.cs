@@ -60,6 +60,10 @@ namespace BelneLia.Adb.DataModel
 
                 index++;
             }
+            if (index >= names.Length)
+            {
+                return returnValues;
+            }
 
             var startData = starts.ValueAt(index);
             var endData = ends.ValueAt(index);

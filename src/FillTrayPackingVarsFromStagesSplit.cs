@@ -62,6 +62,10 @@ namespace BelneLia.Adb.DataModel
 
                 index++;
             }
+            if (index >= names.Length)
+            {
+                return returnValues;
+            }
 
             var startData = starts.ValueAt(index);
             var endData = ends.ValueAt(index);
@@ -116,7 +120,7 @@ namespace BelneLia.Adb.DataModel
                         }
 
                         for (k = 0;
-                             (k < endValue - startValue + 1) && ((startValue + k + 1) < spacingLength);
+                             (k < endValue - startValue + 1) && ((startValue + k + 1) < lastVarName.Length);
                              k++)
                         {
                             tempOutputPb.SetValue(k, lastVarName.ValueAt(startValue + k + 1));

@@ -40,7 +40,7 @@ namespace BelneLia.Adb.DataModel
                 // We can't have a null value because it treats it as a wildcard
                 // and try to find variables that contain the full matching name
                 var data = new ArgumentIntData(leftArgs[0].ValueAt(i).iVal);
-                output.SetValue(0, data);
+                output.SetValue(i, data);
             }
 
             returnValues[0] = output;

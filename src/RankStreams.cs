@@ -56,9 +56,14 @@ namespace BelneLia.Adb.DataModel
             rStreamList.Sort((a, b) =>
             {
                 int x, y;
-                if (int.TryParse(a,out x) && int.TryParse(b,out y))
+                bool aIsInt = int.TryParse(a, out x), bIsInt = int.TryParse(b, out y);
+                if (aIsInt && bIsInt)
                 {
                     return x.CompareTo(y);
+                }
+                if (aIsInt != bIsInt)
+                {
+                    return aIsInt ? -1 : 1; // numbers before other names, so that the order is total
                 }
                 return a.CompareTo(b);
             });

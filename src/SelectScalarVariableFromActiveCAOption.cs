@@ -30,7 +30,7 @@ internal class SelectScalarVariableFromActiveCAOption : ConverterBase
     if (leftArgs[0] == null || leftArgs[0].Values == null || leftArgs[0].Values.Count() < index)
       return result;
 
-    if (index < leftArgs[0].Length)
+    if (index < leftArgs[1].Length && index < leftArgs[0].Length)
       result[0] = leftArgs[0].ValueAt(index);
 
     return result;

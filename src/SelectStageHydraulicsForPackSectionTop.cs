@@ -19,18 +19,20 @@ internal class SelectStageHydraulicsForPackSectionTop : ConverterBase
     CheckDebug(leftArgs);
     IArgumentData[] result = new IArgumentData[1];
     int index = -1;
+    bool found = false;
     foreach (IArgumentData val in leftArgs[2].Values)
     {
       if (val != null && val.IsScalar && string.Equals(val.sVal, "TRUE", StringComparison.CurrentCultureIgnoreCase))
       {
         index++;
+        found = true;
         break; // we found our value
       }
       index++;
     }
 
     // active is a lists of info's all 0 except for the one where " == TRUE - we'll pick the part of the array in the same place.
-    if (index < 0)
+    if (index < 0 || !found)
       return result; // index < 0 means we don't have anyting in the list ?
 
     if (leftArgs[1].ValueAt(index).Values == null || leftArgs[1].ValueAt(index).Values.Count() == 0)

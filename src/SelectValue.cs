@@ -21,7 +21,7 @@ namespace BelneLia.Adb.DataModel
         indexOfSelected++;
       }
 
-      if (indexOfSelected < leftArgs[0].Length)
+      if (indexOfSelected < leftArgs[1].Length && indexOfSelected < leftArgs[0].Length)
       {
         int count = leftArgs[0].ValueAt(indexOfSelected).Length;
         ArgumentArrayData arrayData = new ArgumentArrayData(count);
@@ -64,13 +64,13 @@ namespace BelneLia.Adb.DataModel
         indexOfSelected++;
       }
 
-      if (indexOfSelected < leftArgs[0].Length)
+      if (indexOfSelected < leftArgs[1].Length && indexOfSelected < leftArgs[0].Length)
       {
         int count = leftArgs[0].ValueAt(indexOfSelected).Length;
         ArgumentArrayData arrayData = new ArgumentArrayData(count);
         for (int index = 0; index < count; ++index)
         {
-          ArgumentRealData convertedData = new ArgumentRealData(leftArgs[0].ValueAt(indexOfSelected).ValueAt(index).rVal * 100);
+          ArgumentRealData convertedData = leftArgs[0].ValueAt(indexOfSelected).ValueAt(index) == null ? null : new ArgumentRealData(leftArgs[0].ValueAt(indexOfSelected).ValueAt(index).rVal * 100);
           string properties = null;
           if (leftArgs[2].ValueAt(indexOfSelected).ValueAt(index) != null)
           {
@@ -113,13 +113,13 @@ namespace BelneLia.Adb.DataModel
         indexOfSelected++;
       }
 
-      if (indexOfSelected < leftArgs[0].Length)
+      if (indexOfSelected < leftArgs[1].Length && indexOfSelected < leftArgs[0].Length)
       {
         int count = leftArgs[0].ValueAt(indexOfSelected).Length;
         ArgumentArrayData arrayData = new ArgumentArrayData(count);
         for (int index = 0; index < count; ++index)
         {
-          ArgumentRealData convertedData = new ArgumentRealData(leftArgs[0].ValueAt(indexOfSelected).ValueAt(index).rVal * 100);
+          ArgumentRealData convertedData = leftArgs[0].ValueAt(indexOfSelected).ValueAt(index) == null ? null : new ArgumentRealData(leftArgs[0].ValueAt(indexOfSelected).ValueAt(index).rVal * 100);
           string properties = null;
           if (leftArgs[2].ValueAt(indexOfSelected).ValueAt(index) != null)
           {

@@ -25,14 +25,14 @@ internal class SelectValueForAcctiveCAOptionForPacking : ConverterBase
       index++;
     }
 
-    if (index < leftArgs[0].Length)
+    if (index < leftArgs[1].Length && index < leftArgs[0].Length)
     {
       int count = leftArgs[0].ValueAt(index).Length;
       ArgumentArrayData newBlock = new ArgumentArrayData(count);
       for (int i = 0; i < count; i++)
       {
         // take the values and units from the table
-        ArgumentRealData rdata = new ArgumentRealData(leftArgs[0].ValueAt(index).ValueAt(i).rVal);
+        ArgumentRealData rdata = leftArgs[0].ValueAt(index).ValueAt(i) == null ? null : new ArgumentRealData(leftArgs[0].ValueAt(index).ValueAt(i).rVal);
         string units = null;
         if (leftArgs[2].ValueAt(index).ValueAt(i) != null)
           units = leftArgs[2].ValueAt(index).ValueAt(i).sVal;

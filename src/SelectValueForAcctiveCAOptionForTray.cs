@@ -25,7 +25,7 @@ internal class SelectValueForAcctiveCAOptionForTray : ConverterBase
       index++;
     }
 
-    if (index < leftArgs[0].Length)
+    if (index < leftArgs[1].Length && index < leftArgs[0].Length)
     {
       // pick out the active option and check if it has the values plus the names - we need to map into the other structure...
       int count = leftArgs[0].ValueAt(index).Length;
@@ -34,7 +34,7 @@ internal class SelectValueForAcctiveCAOptionForTray : ConverterBase
       {
         // eg for MassTransferCoef data block: catray["Trays"]["MassTransferCoef"]=[matrix with {rVal}]
         //   and                               catray["Discriptor"]["MassTransferCoef"]=[matrix wihtout rVal - only {sVal} with {id}]
-        ArgumentRealData rdata = new ArgumentRealData(leftArgs[0].ValueAt(index).ValueAt(i).rVal);
+        ArgumentRealData rdata = leftArgs[0].ValueAt(index).ValueAt(i) == null ? null : new ArgumentRealData(leftArgs[0].ValueAt(index).ValueAt(i).rVal);
         string units = null;
         if (leftArgs[2].ValueAt(index).ValueAt(i) != null)
           units = leftArgs[2].ValueAt(index).ValueAt(i).sVal;

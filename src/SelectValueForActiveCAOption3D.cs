@@ -25,7 +25,7 @@ internal class SelectValueForActiveCAOption3D : ConverterBase
       index++;
     }
 
-    if (index < leftArgs[0].Length)
+    if (index < leftArgs[1].Length && index < leftArgs[0].Length)
       result[0] = leftArgs[0].ValueAt(index);
 
     return result;

@@ -14,6 +14,7 @@ namespace BelneLia.Adb.DataModel
             IArgumentData[] rightArgs = new IArgumentData[1];
 
             int j = -1;
+            bool found = false;
             foreach (var item in leftArgs[1].Values)
             {
                 
@@ -22,18 +23,19 @@ namespace BelneLia.Adb.DataModel
                     item.sVal.Equals("TRUE", System.StringComparison.CurrentCultureIgnoreCase))
                 {
                     j++;
+                    found = true;
                     break;
                 }
                 j++;
             }
-            if (j < 0)
+            if (j < 0 || !found)
             {
 
                 return rightArgs;
             }
             if (leftArgs[2] == null ||
                 leftArgs[2].Values == null ||
-                leftArgs[2].Values.Count() < j ||
+                leftArgs[2].Values.Count() <= j ||
                 leftArgs[2].ValueAt(j).Values == null ||
                 leftArgs[2].ValueAt(j).Values.Count() == 0 )
             {
@@ -42,7 +44,7 @@ namespace BelneLia.Adb.DataModel
             }
             if (leftArgs[3] == null ||
                 leftArgs[3].Values == null ||
-                leftArgs[3].Values.Count() < j ||
+                leftArgs[3].Values.Count() <= j ||
                 leftArgs[3].ValueAt(j).Values == null ||
                 leftArgs[3].ValueAt(j).Values.Count() == 0)
             {
@@ -74,7 +76,7 @@ namespace BelneLia.Adb.DataModel
                         {
                             var i1 = idx1.iVal.Value;
                             var i2 = idx2.iVal.Value;
-                            if (mainArg.Values.Count() >= itr)
+                            if (mainArg.Values.Count() > itr)
                             {
                                 var arg = mainArg.ValueAt(itr);
                                 if (arg != null && arg.IsScalar)
@@ -103,14 +105,14 @@ namespace BelneLia.Adb.DataModel
                         {
                             var i1 = idx1.iVal.Value;
                             var i2 = idx2.iVal.Value;
-                            if (mainArg.Values.Count() >= itr)
+                            if (mainArg.Values.Count() > itr)
                             {
                                 var arg = mainArg.ValueAt(itr);
                                 if (arg != null && arg.IsScalar)
                                 {
                                     if (arg.rVal.HasValue)
                                     {
-                                        for (int itr2 = i1; itr2 <= i2; itr2++)
+                                        for (int itr2 = System.Math.Min(i1, i2); itr2 <= System.Math.Max(i1, i2); itr2++)
                                         {
                                             arr.SetId(k, itr2.ToString());
                                             arr.SetValue(k, arg);

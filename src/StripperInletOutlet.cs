@@ -56,7 +56,7 @@ namespace BelneLia.Adb.DataModel
             {
                 int k = 0;
                 var rightArgSectionList = new ArgumentArrayData(stripper.sections.Count);
-                stripper.sections.Sort((a,b)=> { return a.sectionNumber.CompareTo(b.sectionNumber); }); 
+                stripper.sections.Sort((a,b)=> { return a.sectionNumber.Length != b.sectionNumber.Length ? a.sectionNumber.Length.CompareTo(b.sectionNumber.Length) : a.sectionNumber.CompareTo(b.sectionNumber); }); // numeric order: a shorter number is smaller
                 foreach (var section in stripper.sections)
                 {
                     rightArgSectionList.SetId(k, (k+1).ToString());
@@ -127,12 +127,12 @@ namespace BelneLia.Adb.DataModel
                 {
                     foreach (var pair in leftArgs[1].ValueAt(i).IdValues)
                     {
-                        if (stream.inName.Equals(pair.Key))
+                        if (stream.inName != null && stream.inName.Equals(pair.Key))
                         {
                             inlist2.SetId(0, pair.Key);
                             inlist2.SetValue(0, pair.Value);
                         }
-                        else if(stream.outName.Equals(pair.Key))
+                        else if(stream.outName != null && stream.outName.Equals(pair.Key))
                         {
                             outlist2.SetId(0, pair.Key);
                             outlist2.SetValue(0, pair.Value);

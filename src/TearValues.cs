@@ -27,11 +27,11 @@ namespace BelneLia.Adb.DataModel
             {
                 if (iterData == null)
                 {
-                    return;
+                    continue;
                 }
                 if (iterData.Length < 3)
                 {
-                    return;
+                    continue;
                 }
                 var hblockname = iterData.IdValues[1].Value;
                 var blockname = iterData.IdValues[2].Value;
@@ -105,7 +105,7 @@ namespace BelneLia.Adb.DataModel
                     {
                         continue;
                     }
-                    outlist.SetValue(j, result.Value);
+                    outlist.SetValue(blockRelation.Keys.ToList().IndexOf(fullblockname), result.Value);
                 }
             }
             catch (Exception)
@@ -141,6 +141,7 @@ namespace BelneLia.Adb.DataModel
 
             var q = new ArgumentArrayData(dict1.Count);
             dataMRightArgs[1] = q;
+            rightargs[1] = q;
             FindTearValues(leftArgs[0], leftArgs[1], q, dict1);
 
 

@@ -97,6 +97,7 @@ namespace BelneLia.Adb.DataModel.Tests
             IArgumentData c0 = Convert("a0e6d24a-9f21-48a6-9bf7-f089c08cf180", A(1, 2, 1), A(0.975, 0.9, 0.8), A(0.62, 0.6, 0.5), A(true, true, false))[0];
             Assert.Equal("[0.975, 0.6, ]", Show(c0));
             Assert.Null(c0.ValueAt(2).rVal);
+            Assert.Equal("", Convert("9d6e056b-cef5-41f1-910c-af1893294fc3", S(1), null, S(0.62), S(1))[0].sVal);
 
             Assert.Equal(0.975, Convert("83AD72F4-8986-4C3B-9FE4-0BB368349909", S(new ArgumentIntData(null)), S(0.62), S(0.975))[0].rVal);
             Assert.Null(Convert("f38a2f67-c214-41e7-8925-407cb743d4f6", S(true), S(1e-4), S(2e-4))[0].rVal);
@@ -170,6 +171,12 @@ namespace BelneLia.Adb.DataModel.Tests
             Assert.Equal("[CS-1:0.3]", Show(Convert("746adf30-8526-4eaa-aabd-68e4eb2c95c0", profile, A(A(3)), A("TRUE"), A(A("CS-1")))[0]));
             Assert.Equal("[CS-1:0.2]", Show(Convert("67d26c89-9daf-44fc-9137-864af5f03eb5", profile, A(A(3)), A("TRUE"), A(A("CS-1")))[0]));
             Assert.Equal("[1:0.5, 2:0.5, 3:0.5, 4:0.7, 5:0.7]", Show(Convert("d3924d83-9a4f-480f-9d2a-ef8dcb6a4d61", A(A(0.5, 0.7)), A("TRUE"), A(A(1, 4)), A(A(3, 5)))[0]));
+
+            // No option is active: no data of the last one.
+            Assert.Null(Convert("89f96d43-0261-4135-ba16-f7bdc1f264b4", profile, A(A(2)), A(A(3)), A("FALSE"), A(A("CS-1")))[0]);
+            Assert.Null(Convert("746adf30-8526-4eaa-aabd-68e4eb2c95c0", profile, A(A(3)), A("FALSE"), A(A("CS-1")))[0]);
+            Assert.Null(Convert("67d26c89-9daf-44fc-9137-864af5f03eb5", profile, A(A(3)), A("FALSE"), A(A("CS-1")))[0]);
+            Assert.Null(Convert("d3924d83-9a4f-480f-9d2a-ef8dcb6a4d61", A(A(0.5, 0.7)), A("FALSE"), A(A(1, 4)), A(A(3, 5)))[0]);
         }
 
         [Fact]
@@ -180,6 +187,10 @@ namespace BelneLia.Adb.DataModel.Tests
 
             Assert.Equal("[S1:6]", Show(Convert("a572f7a5-abe5-40f9-adb5-cf142f08a763", A(Ids("S1", 8)), A(A(3)), A("TRUE"))[0]));
             Assert.Equal("[<unset>]", Show(Convert("a572f7a5-abe5-40f9-adb5-cf142f08a763", A(Ids("S1", new ArgumentIntData(null))), A(A(3)), A("TRUE"))[0]));
+
+            // No section set is selected.
+            Assert.Null(Convert("640f7845-8d50-43cd-94ff-892bdd3e65de", A(A(1, 1), A(2, 10)), A(A(1, 1), A(8, 20)), A("FALSE", "FALSE"), A(A("a", "b"), A("Sec1", "Sec2")))[0]);
+            Assert.Null(Convert("a572f7a5-abe5-40f9-adb5-cf142f08a763", A(Ids("S1", 8)), A(A(3)), A("FALSE"))[0]);
         }
         [Fact]
         public void C13_TrayAndPackingValuesFromStageProfiles()
@@ -207,6 +218,8 @@ namespace BelneLia.Adb.DataModel.Tests
 
             IArgumentData[] split = Convert("46c624fb-d98f-4fdb-bcd5-8fc89a4605f2", starts, A(A(3, 4)), A(A(-32767, -32767)), A("TRUE"), spacing, A(1, 2, 3, 4, 5));
             Assert.Equal("[T1:[0.5], <unset>] | [T1:[4], <unset>]", Show(split[2]) + " | " + Show(split[3]));
+            split = Convert("46c624fb-d98f-4fdb-bcd5-8fc89a4605f2", starts, A(A(3, 4)), A(A(-32767, -32767)), A("FALSE"), spacing, A(1, 2, 3, 4, 5));
+            Assert.Equal(new IArgumentData[4], split);
         }
 
         [Fact]
@@ -216,7 +229,7 @@ namespace BelneLia.Adb.DataModel.Tests
             Assert.Equal("[3:1.2, 1:1, 5:1.4]", Show(pressures));
             Assert.Null(Convert("b6e59497-66b9-497a-8d20-373f46be3089", A(1.0), S(3))[0]);
 
-            Assert.Equal("[7, <unset>]", Show(Convert("c4bf3162-394f-48c4-b50b-db8371acae65", A(4, 7))[0]));
+            Assert.Equal("[4, 7]", Show(Convert("c4bf3162-394f-48c4-b50b-db8371acae65", A(4, 7))[0]));
             Assert.Equal(4, Convert("c51573a2-7b95-4f0e-a0f9-132b0ff97a1a", A(4, 5))[0].iVal);
             Assert.Null(Convert("c51573a2-7b95-4f0e-a0f9-132b0ff97a1a", new IArgumentData[] { null })[0]);
         }
@@ -236,9 +249,12 @@ namespace BelneLia.Adb.DataModel.Tests
             const string regroup = "1e7d8b27-104d-4709-9661-3348865e0830";
             Assert.Equal("[Side Stripper S1:[1:20, 2:10], Side Stripper S2:[1:30]]", Show(Convert(regroup, Ids("2 S1", 10, "1 S1", 20, "1 S2", 30))[0]));
             Assert.Equal("[Side Stripper S1:[1:20]]", Show(Convert(regroup, Ids("1 S1", 20, "1 S1", 99))[0]));
+            Assert.Equal("[Side Stripper S1:[1:2, 2:10]]", Show(Convert(regroup, Ids("10 S1", 10, "2 S1", 2))[0]));
 
             IArgumentData[] inOut = Convert("89235cef-e3c5-4f08-a38a-4792d05549ff", Ids("SS1", Ids("S-IN", "FROM", "S-OUT", "TO")), Ids("SS1", Ids("S-IN", 1.5, "S-OUT", 2.5)));
             Assert.Equal("[Side Stripper SS1:[S-IN:1.5]] | [Side Stripper SS1:[S-OUT:2.5]]", Show(inOut[0]) + " | " + Show(inOut[1]));
+            inOut = Convert("89235cef-e3c5-4f08-a38a-4792d05549ff", Ids("SS1", Ids("S-OUT", "TO")), Ids("SS1", Ids("S-IN", 1.5, "S-OUT", 2.5)));
+            Assert.Equal("[Side Stripper SS1:[<unset>]] | [Side Stripper SS1:[S-OUT:2.5]]", Show(inOut[0]) + " | " + Show(inOut[1]));
         }
 
         [Fact]
@@ -332,11 +348,15 @@ namespace BelneLia.Adb.DataModel.Tests
             IArgumentData blocks = Ids("RT1", "H1", "RT2", "H2", "H1:RT1", 5.5, "H2:RT2", 6.5);
             IArgumentData[] result = Convert(tear, A(A("i1", "H1", "B1"), A("i2", "H2", "B2")), blocks);
             Assert.Equal("[H1:H1, H2:H2]", Show(result[0]));
-            Assert.Null(result[1]);
+            Assert.Equal("[<unset>, <unset>]", Show(result[1]));
+
+            // The tear values come back in the slots of their blocks, also when two iterations merge.
+            result = Convert(tear, A(A("i1", "H1", "H1"), A("i2", "H1", "H1"), A("i3", "H2", "H2")), blocks);
+            Assert.Equal("[H1:H1, H2:H2] | [5.5, 6.5]", Show(result[0]) + " | " + Show(result[1]));
 
             result = Convert(tear, A(A("i1", "H1", "B1")), blocks);
             Assert.Equal("[]", Show(result[0]));
-            Assert.Null(result[1]);
+            Assert.Equal("[]", Show(result[1]));
         }
     }
 }

@@ -33,6 +33,10 @@ namespace BelneLia.Adb.DataModel.Converters
 					arraySectionCount++;
 				}
 			}
+			if (arraySectionCount >= applyOnFreeWater.Length)
+			{
+				return result;
+			}
 
 			int numberOfSection = topStagesLoc.ValueAt(arraySectionCount).Length;
 			ArgumentArrayData result2 = new ArgumentArrayData(numberOfSection);

@@ -28,12 +28,12 @@ namespace BelneLia.Adb.DataModel.Converters
                     }
                     if (discK0EnumVal == 1) //Is it a safety valve
                     {
-                        temp = leftArgs[1].rVal;
+                        temp = leftArgs[1]?.rVal;
 
                     }
                     else
                     {
-                        temp = leftArgs[2].rVal;
+                        temp = leftArgs[2]?.rVal;
                     }
                 }
             }

@@ -41,12 +41,12 @@ namespace BelneLia.Adb.DataModel.Converters
                     }
                     if (discK0EnumVal == 1) //Is it a safety valve 
                     {
-                        temp = leftArgs[1].Values.ElementAt(i).rVal;
+                        temp = leftArgs[1].Values.ElementAt(i)?.rVal;
 
                     }
                     else
                     {
-                        temp = leftArgs[2].Values.ElementAt(i).rVal;
+                        temp = leftArgs[2].Values.ElementAt(i)?.rVal;
                     }
                 }
                 largOut.SetValue(i, new ArgumentRealDataOrDefault(temp, ""));

@@ -23,11 +23,11 @@ namespace BelneLia.Adb.DataModel.Converters
             }
             if (discKvEnumVal == 1 || discKvEnumVal == 8)    //Coefficient is needed for a rupture disc
             {
-                temp = leftArgs[1].rVal;
+                temp = leftArgs[1]?.rVal;
             }
             else
             {
-                temp = leftArgs[2].rVal;
+                temp = leftArgs[2]?.rVal;
             }
             return new IArgumentData[] {new ArgumentRealData(temp) };
         }

@@ -32,11 +32,11 @@ namespace BelneLia.Adb.DataModel.Converters
                 }
                 if (discKvEnumVal == 1 || discKvEnumVal == 8)    //Coefficient is needed for a rupture disc
                 {
-                    temp = leftArgs[1].Values.ElementAt(i).rVal;
+                    temp = leftArgs[1].Values.ElementAt(i)?.rVal;
                 }
                 else
                 {
-                    temp = leftArgs[2].Values.ElementAt(i).rVal;
+                    temp = leftArgs[2].Values.ElementAt(i)?.rVal;
                 }
 
 
