@@ -284,7 +284,7 @@ namespace BelneLia.Adb.DataModel
             AdbFlowsheet fs = GetFlowsheetForPath(paths, index);
             if (fs != null && fs.Blocks != null)
             {
-                block = fs.Blocks.ValueAt(paths[paths.Length - 1]) as AdbBlock;
+                block = fs.Blocks.ValueAt(paths[paths.Length - 1]);
             }
             return block;
         }
@@ -317,7 +317,7 @@ namespace BelneLia.Adb.DataModel
             {
                 return null;
             }
-            var senseRec = ((AdbSensitivity)fs.Sensitivity.ValueAt(paths[paths.Length - 1]));
+            var senseRec = fs.Sensitivity.ValueAt(paths[paths.Length - 1]);
 
             if (senseRec.rows != null)
             {
@@ -390,7 +390,7 @@ namespace BelneLia.Adb.DataModel
             AdbFlowsheet fs = GetFlowsheetForPath(paths, index);
             if (fs != null && fs.Controllers != null)
             {
-                ctlr = fs.Controllers.ValueAt(paths[paths.Length - 1]) as AdbController;
+                ctlr = fs.Controllers.ValueAt(paths[paths.Length - 1]);
             }
             return ctlr;
         }
@@ -413,10 +413,10 @@ namespace BelneLia.Adb.DataModel
                 else
                 {
                     //If not last array, the next sim block should be a column
-                    AdbBlock mblock = Blocks == null ? null : Blocks.ValueAt(paths[index]) as AdbBlock;
+                    AdbBlock mblock = Blocks == null ? null : Blocks.ValueAt(paths[index]);
                     if (mblock != null && mblock.SubFlowsheets != null)
                     {
-                        AdbFlowsheet mflow = mblock.SubFlowsheets.ValueAt("Simulation") as AdbFlowsheet;
+                        AdbFlowsheet mflow = mblock.SubFlowsheets.ValueAt("Simulation");
                         if (mflow != null)
                         {
                             fs = mflow.GetFlowsheetForPath(paths, index + 1);
@@ -452,7 +452,7 @@ namespace BelneLia.Adb.DataModel
             { //Work backwards since there may be Adjust removal, which then deletes its data as well
                 for (int i = b.Inlets.Length - 1; i >= 0; i--)
                 {
-                    var con = (AdbConnection)b.Inlets.ValueAtLocation(i);
+                    var con = b.Inlets.ValueAtLocation(i);
                     if (con != null && con.Stream != null)
                     {
                         AdbStream conStream = con.Stream;
@@ -464,7 +464,7 @@ namespace BelneLia.Adb.DataModel
             { //Work backwards since there may be Adjust removal, which then deletes its data as well
                 for (int i = b.Outlets.Length - 1; i >= 0; i--)
                 {
-                    var con = (AdbConnection)b.Outlets.ValueAtLocation(i);
+                    var con = b.Outlets.ValueAtLocation(i);
                     if (con != null && con.Stream != null)
                     {
                         AdbStream conStream = con.Stream;
@@ -483,7 +483,7 @@ namespace BelneLia.Adb.DataModel
             {
                 foreach (String fsname in fsnames)
                 {
-                    AdbFlowsheet subFs = (AdbFlowsheet)b.SubFlowsheets.ValueAt(fsname);
+                    AdbFlowsheet subFs = b.SubFlowsheets.ValueAt(fsname);
                     if (subFs != null)
                     {
                         int subLen = 0;
@@ -492,7 +492,7 @@ namespace BelneLia.Adb.DataModel
                             subLen = subFs.Streams.Length;
                             for (int j = 0; j < subLen; j++)
                             {
-                                var subStream = (AdbStream)subFs.Streams.ValueAtLocation(0);
+                                var subStream = subFs.Streams.ValueAtLocation(0);
                                 subFs.RemoveStream(subStream);
                             }
                         }
@@ -501,7 +501,7 @@ namespace BelneLia.Adb.DataModel
                             subLen = subFs.Blocks.Length;
                             for (int j = 0; j < subLen; j++)
                             {
-                                var subBlock = (AdbBlock)subFs.Blocks.ValueAtLocation(0);
+                                var subBlock = subFs.Blocks.ValueAtLocation(0);
                                 subFs.RemoveBlockRecord(subBlock);
                             }
                         }
@@ -593,7 +593,7 @@ namespace BelneLia.Adb.DataModel
                 {
                     // remove the first substream until we have removed all of them,
                     // which also removes them from the top record array
-                    var sub = (AdbSubstream)s.Substreams.ValueAtLocation(0);
+                    var sub = s.Substreams.ValueAtLocation(0);
                     if (sub.Vapor != null)
                     {
                         _top.RecordMap.Remove(sub.Vapor.MyGuid, -1L);
@@ -711,7 +711,7 @@ namespace BelneLia.Adb.DataModel
                     // Walk backwards to handle array removal
                     for (int i = numBlocks - 1; i >= 0; i--)
                     {
-                        var b = (AdbBlock)Blocks.ValueAtLocation(i);
+                        var b = Blocks.ValueAtLocation(i);
                         if (b is AdbUoBlock)
                         {
                             ((AdbUoBlock)b).ReinitializeCostValues();
@@ -754,7 +754,7 @@ namespace BelneLia.Adb.DataModel
             {
                 for (int i = Blocks.Length - 1; i >= 0; i--)
                 {
-                    var block = (AdbBlock)Blocks.ValueAtLocation(i);
+                    var block = Blocks.ValueAtLocation(i);
                     block.DeExempt();
                 }
             }
@@ -762,7 +762,7 @@ namespace BelneLia.Adb.DataModel
             {
                 for (int i = Streams.Length - 1; i >= 0; i--)
                 {
-                    var stream = (AdbStream)Streams.ValueAtLocation(i);
+                    var stream = Streams.ValueAtLocation(i);
                     stream.DeExempt();
                 }
             }
@@ -804,7 +804,7 @@ namespace BelneLia.Adb.DataModel
             {
                 for (int i = 0; i < flowsheet.Blocks.Length; i++)
                 {
-                    var block = (AdbBlock)flowsheet.Blocks.ValueAtLocation(i);
+                    var block = flowsheet.Blocks.ValueAtLocation(i);
 
                     if (block == null)
                     {
@@ -819,7 +819,7 @@ namespace BelneLia.Adb.DataModel
 
                     if (block.SubFlowsheets != null && block.SubFlowsheets.ValueAt("Simulation") != null)
                     {
-                        var subFlowsheet = (AdbFlowsheet)block.SubFlowsheets.ValueAt("Simulation");
+                        var subFlowsheet = block.SubFlowsheets.ValueAt("Simulation");
                         savedRecords[subFlowsheet.MyGuid.ToString()] = subFlowsheet;
                         savedRecordParents[subFlowsheet.MyGuid.ToString()] = block;
                         //save subflowheet objects
@@ -833,7 +833,7 @@ namespace BelneLia.Adb.DataModel
             {
                 for (int i = 0; i < flowsheet.Streams.Length; i++)
                 {
-                    var stream = (AdbStream)flowsheet.Streams.ValueAtLocation(i);
+                    var stream = flowsheet.Streams.ValueAtLocation(i);
                     if (stream == null)
                     {
                         continue;
@@ -848,7 +848,7 @@ namespace BelneLia.Adb.DataModel
             {
                 for (int i = 0; i < flowsheet.Controllers.Length; i++)
                 {
-                    var controller = (AdbController)flowsheet.Controllers.ValueAtLocation(i);
+                    var controller = flowsheet.Controllers.ValueAtLocation(i);
                     if (controller == null)
                     {
                         continue;
@@ -868,7 +868,7 @@ namespace BelneLia.Adb.DataModel
         {
             AdbTopRecord topRecord = (AdbTopRecord)Top.TopRecord();
 
-            if (topRecord.Case != null && ((AdbBase)topRecord.Case).GetType().Equals(typeof(AdbAhCase)))
+            if (topRecord.Case != null && topRecord.Case.GetType().Equals(typeof(AdbAhCase)))
             {
                 var ahCase = (AdbAhCase)topRecord.Case;
 

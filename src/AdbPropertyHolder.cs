@@ -102,7 +102,7 @@ namespace BelneLia.Adb.DataModel
                                     break;
 
                                 key = newStrings[j].Replace('_', '.').Replace('!', ',');
-                                AdbComponent ac = (AdbComponent)find_top.ComponentList.Components.ValueAt(key);
+                                AdbComponent ac = find_top.ComponentList.Components.ValueAt(key);
                                 c = System.Guid.Parse(ac.RecordGuid());
                                 break;
 
@@ -182,23 +182,23 @@ namespace BelneLia.Adb.DataModel
         public string BuildLabel(DataRow row)
         {
             string ret = "";
-            if (!object.Equals(row[(int)0], BlankRow.n))
+            if (!object.Equals(row[0], BlankRow.n))
             {
-                ret += row[(int)0].ToString();
+                ret += row[0].ToString();
             }
             ret += ",";
-            if (!object.Equals(row[(int)1], BlankRow.s))
+            if (!object.Equals(row[1], BlankRow.s))
             {
-                ret += row[(int)1].ToString();
+                ret += row[1].ToString();
             }
             ret += ",";
-            if (!object.Equals(row[(int)2], BlankRow.ph))
+            if (!object.Equals(row[2], BlankRow.ph))
             {
-                ret += row[(int)2].ToString();
+                ret += row[2].ToString();
             }
             ret += ",";
-            if (!object.Equals((Guid)row[(int)3], BlankRow.c)) {
-                AdbRecordRef rec = base.Top.RecordMap[(Guid)row[(int)3]];
+            if (!object.Equals((Guid)row[3], BlankRow.c)) {
+                AdbRecordRef rec = base.Top.RecordMap[(Guid)row[3]];
                 if (rec != null) {
                     AdbComponent comp = rec.Record as AdbComponent;
                     if (comp != null) {
@@ -207,24 +207,24 @@ namespace BelneLia.Adb.DataModel
                 }
             }
             ret += ",";
-            if (!object.Equals(row[(int)4], BlankRow.w))
+            if (!object.Equals(row[4], BlankRow.w))
             {
-                ret += row[(int)4].ToString();
+                ret += row[4].ToString();
             }
             ret += ",";
-            if (!object.Equals((double)row[(int)5], BlankRow.pr))
+            if (!object.Equals((double)row[5], BlankRow.pr))
             {
-                ret += ((double)row[(int)5]).ToString(CultureInfo.InvariantCulture).Replace('.', '_');
+                ret += ((double)row[5]).ToString(CultureInfo.InvariantCulture).Replace('.', '_');
             }
             ret += ",";
-            if (!object.Equals((double)row[(int)6], BlankRow.t))
+            if (!object.Equals((double)row[6], BlankRow.t))
             {
-                ret += ((double)row[(int)6]).ToString(CultureInfo.InvariantCulture).Replace('.', '_');
+                ret += ((double)row[6]).ToString(CultureInfo.InvariantCulture).Replace('.', '_');
             }
             ret += ",";
-            if (!object.Equals((double)row[(int)7], BlankRow.l))
+            if (!object.Equals((double)row[7], BlankRow.l))
             {
-                ret += ((double)row[(int)7]).ToString(CultureInfo.InvariantCulture).Replace('.', '_');
+                ret += ((double)row[7]).ToString(CultureInfo.InvariantCulture).Replace('.', '_');
             }
 
             return ret;
@@ -233,28 +233,28 @@ namespace BelneLia.Adb.DataModel
         protected XmlElement BuildXml(DataRow row, AdbGuidCache guidCache)
         {
             XmlElement root = myXmlContainer.CreateElement("Row");
-            if (!object.Equals(row[(int)0], BlankRow.n))
+            if (!object.Equals(row[0], BlankRow.n))
             {
-                root.SetAttribute("n", row[(int)0].ToString());
+                root.SetAttribute("n", row[0].ToString());
             }
-            if (!object.Equals(row[(int)1], BlankRow.s))
+            if (!object.Equals(row[1], BlankRow.s))
             {
-                root.SetAttribute("s", row[(int)1].ToString());
+                root.SetAttribute("s", row[1].ToString());
             }
-            if (!object.Equals(row[(int)2], BlankRow.ph))
+            if (!object.Equals(row[2], BlankRow.ph))
             {
-                root.SetAttribute("ph", row[(int)2].ToString());
+                root.SetAttribute("ph", row[2].ToString());
             }
-            if (!object.Equals((Guid)row[(int)3], BlankRow.c))
+            if (!object.Equals((Guid)row[3], BlankRow.c))
             {
                 if (guidCache != null)
                 {
-                    int componentIndex = guidCache.GetIndexForGuid(((Guid)row[(int)3]));
+                    int componentIndex = guidCache.GetIndexForGuid(((Guid)row[3]));
                     root.SetAttribute("c", componentIndex.ToString());
                 }
                 else
                 {
-                    AdbRecordRef rec = base.Top.RecordMap[(Guid)row[(int)3]];
+                    AdbRecordRef rec = base.Top.RecordMap[(Guid)row[3]];
                     if (rec != null)
                     {
                         AdbComponent comp = rec.Record as AdbComponent;
@@ -265,25 +265,25 @@ namespace BelneLia.Adb.DataModel
                     }
                 }
             }
-            if (!object.Equals(row[(int)4], BlankRow.w))
+            if (!object.Equals(row[4], BlankRow.w))
             {
-                root.SetAttribute("w", row[(int)4].ToString());
+                root.SetAttribute("w", row[4].ToString());
             }
-            if (!object.Equals((double)row[(int)5], BlankRow.pr))
+            if (!object.Equals((double)row[5], BlankRow.pr))
             {
-                root.SetAttribute("pr", ((double)row[(int)5]).ToString(new CultureInfo("en-US")));
+                root.SetAttribute("pr", ((double)row[5]).ToString(new CultureInfo("en-US")));
             }
-            if (!object.Equals((double)row[(int)6], BlankRow.t))
+            if (!object.Equals((double)row[6], BlankRow.t))
             {
-                root.SetAttribute("t", ((double)row[(int)6]).ToString(new CultureInfo("en-US")));
+                root.SetAttribute("t", ((double)row[6]).ToString(new CultureInfo("en-US")));
             }
-            if (!object.Equals((double)row[(int)7], BlankRow.l))
+            if (!object.Equals((double)row[7], BlankRow.l))
             {
-                root.SetAttribute("l", ((double)row[(int)7]).ToString(new CultureInfo("en-US")));
+                root.SetAttribute("l", ((double)row[7]).ToString(new CultureInfo("en-US")));
             }
-            if (!object.Equals((int)row[(int)8], BlankRow.u))
+            if (!object.Equals((int)row[8], BlankRow.u))
             {
-                root.SetAttribute("u", row[(int)8].ToString());
+                root.SetAttribute("u", row[8].ToString());
             }
             root.SetAttribute("value", ((double)row[9]).ToString(new CultureInfo("en-US")));
             return root;

@@ -142,7 +142,7 @@ namespace BelneLia.Adb.DataModel
             {
                 for (int substreamIndex = 0; substreamIndex < Substreams.Length; substreamIndex++)
                 {
-                    AdbSubstream substream = Substreams.ValueAtLocation(substreamIndex) as AdbSubstream;
+                    AdbSubstream substream = Substreams.ValueAtLocation(substreamIndex);
                     if (substream != null)
                     {
                         if (first)
@@ -174,7 +174,7 @@ namespace BelneLia.Adb.DataModel
             {
                 for (int substreamIndex = 0; substreamIndex < Substreams.Length; substreamIndex++)
                 {
-                    AdbSubstream substream = Substreams.ValueAtLocation(substreamIndex) as AdbSubstream;
+                    AdbSubstream substream = Substreams.ValueAtLocation(substreamIndex);
                     if (substream != null)
                     {
                         if (first)
@@ -202,7 +202,7 @@ namespace BelneLia.Adb.DataModel
 
             if (Substreams != null && Substreams.Length == 1)
             {
-                AdbSubstream substream = Substreams.ValueAtLocation(0) as AdbSubstream;
+                AdbSubstream substream = Substreams.ValueAtLocation(0);
                 if (substream != null)
                 {
                     return substream.GetResolvedMolarVaporFraction();
@@ -220,7 +220,7 @@ namespace BelneLia.Adb.DataModel
 
             if (Substreams != null && Substreams.Length == 1)
             {
-                AdbSubstream substream = Substreams.ValueAtLocation(0) as AdbSubstream;
+                AdbSubstream substream = Substreams.ValueAtLocation(0);
                 if (substream != null)
                 {
                     return substream.GetResolvedMolarLiquidFraction();
@@ -238,7 +238,7 @@ namespace BelneLia.Adb.DataModel
 
             if (Substreams != null && Substreams.Length == 1)
             {
-                AdbSubstream substream = Substreams.ValueAtLocation(0) as AdbSubstream;
+                AdbSubstream substream = Substreams.ValueAtLocation(0);
                 if (substream != null)
                 {
                     return substream.GetResolvedMolarSolidFraction();
@@ -257,7 +257,7 @@ namespace BelneLia.Adb.DataModel
 
             if (Substreams != null && Substreams.Length == 1)
             {
-                AdbSubstream substream = Substreams.ValueAtLocation(0) as AdbSubstream;
+                AdbSubstream substream = Substreams.ValueAtLocation(0);
                 if (substream != null)
                 {
                     return substream.GetResolvedMassVaporFraction();
@@ -275,7 +275,7 @@ namespace BelneLia.Adb.DataModel
 
             if (Substreams != null && Substreams.Length == 1)
             {
-                AdbSubstream substream = Substreams.ValueAtLocation(0) as AdbSubstream;
+                AdbSubstream substream = Substreams.ValueAtLocation(0);
                 if (substream != null)
                 {
                     return substream.GetResolvedMassLiquidFraction();
@@ -293,7 +293,7 @@ namespace BelneLia.Adb.DataModel
 
             if (Substreams != null && Substreams.Length == 1)
             {
-                AdbSubstream substream = Substreams.ValueAtLocation(0) as AdbSubstream;
+                AdbSubstream substream = Substreams.ValueAtLocation(0);
                 if (substream != null)
                 {
                     return substream.GetResolvedMassSolidFraction();
@@ -312,7 +312,7 @@ namespace BelneLia.Adb.DataModel
 
             if (Substreams != null && Substreams.Length == 1)
             {
-                AdbSubstream substream = Substreams.ValueAtLocation(0) as AdbSubstream;
+                AdbSubstream substream = Substreams.ValueAtLocation(0);
                 if (substream != null)
                 {
                     return substream.GetResolvedMolarEnthalpy();
@@ -331,7 +331,7 @@ namespace BelneLia.Adb.DataModel
 
             if (Substreams != null && Substreams.Length == 1)
             {
-                AdbSubstream substream = Substreams.ValueAtLocation(0) as AdbSubstream;
+                AdbSubstream substream = Substreams.ValueAtLocation(0);
                 if (substream != null)
                 {
                     return substream.GetResolvedMassEnthalpy();
@@ -350,7 +350,7 @@ namespace BelneLia.Adb.DataModel
 
             if (Substreams != null && Substreams.Length == 1)
             {
-                AdbSubstream substream = Substreams.ValueAtLocation(0) as AdbSubstream;
+                AdbSubstream substream = Substreams.ValueAtLocation(0);
                 if (substream != null)
                 {
                     return substream.GetResolvedMolarEntropy();
@@ -369,7 +369,7 @@ namespace BelneLia.Adb.DataModel
 
             if (Substreams != null && Substreams.Length == 1)
             {
-                AdbSubstream substream = Substreams.ValueAtLocation(0) as AdbSubstream;
+                AdbSubstream substream = Substreams.ValueAtLocation(0);
                 if (substream != null)
                 {
                     return substream.GetResolvedMassEntropy();
@@ -391,7 +391,7 @@ namespace BelneLia.Adb.DataModel
                 double newRetVal = 0.0;
                 for (int substreamIndex = 0; substreamIndex < Substreams.Length; substreamIndex++)
                 {
-                    AdbSubstream substream = Substreams.ValueAtLocation(substreamIndex) as AdbSubstream;
+                    AdbSubstream substream = Substreams.ValueAtLocation(substreamIndex);
                     if (substream != null)
                     {
                         retVal = substream.GetResolvedEnthalpyFlow();
@@ -424,7 +424,7 @@ namespace BelneLia.Adb.DataModel
                 double newRetVal = 0.0;
                 for (int substreamIndex = 0; substreamIndex < Substreams.Length; substreamIndex++)
                 {
-                    AdbSubstream substream = Substreams.ValueAtLocation(substreamIndex) as AdbSubstream;
+                    AdbSubstream substream = Substreams.ValueAtLocation(substreamIndex);
                     if (substream != null)
                     {
                         retVal = substream.GetResolvedMolarFlow();
@@ -457,7 +457,7 @@ namespace BelneLia.Adb.DataModel
                 double newRetVal = 0.0;
                 for (int substreamIndex = 0; substreamIndex < Substreams.Length; substreamIndex++)
                 {
-                    AdbSubstream substream = Substreams.ValueAtLocation(substreamIndex) as AdbSubstream;
+                    AdbSubstream substream = Substreams.ValueAtLocation(substreamIndex);
                     if (substream != null)
                     {
                         retVal = substream.GetResolvedMassFlow();
@@ -487,7 +487,7 @@ namespace BelneLia.Adb.DataModel
 
             if (Substreams != null && Substreams.Length == 1)
             {
-                AdbSubstream substream = Substreams.ValueAtLocation(0) as AdbSubstream;
+                AdbSubstream substream = Substreams.ValueAtLocation(0);
                 if (substream != null)
                 {
                     return substream.GetResolvedMolarDensity();
@@ -506,7 +506,7 @@ namespace BelneLia.Adb.DataModel
 
             if (Substreams != null && Substreams.Length == 1)
             {
-                AdbSubstream substream = Substreams.ValueAtLocation(0) as AdbSubstream;
+                AdbSubstream substream = Substreams.ValueAtLocation(0);
                 if (substream != null)
                 {
                     return substream.GetResolvedMassDensity();
@@ -560,7 +560,7 @@ namespace BelneLia.Adb.DataModel
 			{
 				for (int i = 0; i < this.Substreams.Length; i++)
 				{
-					AdbSubstream adbSubstream = (this.Substreams.ValueAtLocation(i) as AdbSubstream);
+					AdbSubstream adbSubstream = this.Substreams.ValueAtLocation(i);
 					if (adbSubstream != null)
 					{
 						if (adbSubstream.Accumulation != null)

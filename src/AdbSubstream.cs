@@ -453,7 +453,7 @@ namespace BelneLia.Adb.DataModel
                         int cmptArrayIndex = componentList.Components.FindID(rdr.GetAttribute("id"));
                         if (cmptArrayIndex != -1)
                         {
-                            AdbComponent cmpt = (AdbComponent)componentList.Components.ValueAtLocation(cmptArrayIndex);
+                            AdbComponent cmpt = componentList.Components.ValueAtLocation(cmptArrayIndex);
                             if (cmpt != null)
                             {
                                 String compValue = rdr.GetAttribute("v");

@@ -31,7 +31,7 @@ namespace BelneLia.Adb.DataModel
         protected static double? FractionOf(AdbBaseArray<AdbComponent, double> fractions, AdbComponent c)
         {
             int index = fractions == null ? -1 : fractions.FindID(c);
-            return index == -1 ? (double?)null : fractions.ValueAtLocation(index);
+            return index == -1 ? null : fractions.ValueAtLocation(index);
         }
 
         /// <summary>

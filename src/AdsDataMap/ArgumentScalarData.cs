@@ -42,7 +42,7 @@ namespace AdsDataMap
                         return (bool)_value ? 1.0 : 0.0;
                     case TypeCode.String:
                         double d;
-                        return Double.TryParse((string)_value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : (double?)null;
+                        return Double.TryParse((string)_value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : null;
                     case TypeCode.Empty:
                     case TypeCode.Object:
                     case TypeCode.DBNull:
@@ -105,10 +105,10 @@ namespace AdsDataMap
                 if (_value is string)
                 {
                     bool b;
-                    return Boolean.TryParse((string)_value, out b) ? b : (bool?)null;
+                    return Boolean.TryParse((string)_value, out b) ? b : null;
                 }
                 double? r = rVal;
-                return r.HasValue ? r.Value != 0.0 : (bool?)null;
+                return r.HasValue ? r.Value != 0.0 : null;
             }
         }
 
