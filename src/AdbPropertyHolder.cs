@@ -285,7 +285,7 @@ namespace BelneLia.Adb.DataModel
             {
                 root.SetAttribute("u", row[8].ToString());
             }
-            root.SetAttribute("value", ((double)row[9]).ToString(new CultureInfo("en-US")));
+            root.SetAttribute("value", ((double)row[valueColumn]).ToString(new CultureInfo("en-US")));
             return root;
         }
         public override void Write(StreamWriter sw, AdbGuidCache guidCache, StreamWriter swreadable)
@@ -481,28 +481,28 @@ namespace BelneLia.Adb.DataModel
 
         private double GetRd(AdbRowDesc rd)
         {
-            double phl = 1e29;
+            double value = 1e29;
             DataRow row = FindRow(rd);
             if (row != null && row[this.valueColumn] != null)
             {
-                phl = (double)row[this.valueColumn];
+                value = (double)row[this.valueColumn];
             }
 
-            return phl;
+            return value;
         }
 
-        private double GetRd(AdbRowDesc rd, out int untirow)
+        private double GetRd(AdbRowDesc rd, out int unitRow)
         {
-            double phl = 1e29;
-            untirow = 0;
+            double value = 1e29;
+            unitRow = 0;
             DataRow row = FindRow(rd);
             if (row != null && row[this.valueColumn] != null)
             {
-                phl = (double)row[this.valueColumn];
-                untirow = (int)row[this.unitColumn];
+                value = (double)row[this.valueColumn];
+                unitRow = (int)row[this.unitColumn];
             }
 
-            return phl;
+            return value;
         }
 
         private void StoreRd(AdbRowDesc rd, double value, int at = -1)
@@ -635,11 +635,11 @@ namespace BelneLia.Adb.DataModel
                     break;
 
                 case 6:
-                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, c = component == null ? System.Guid.Empty : component.MyGuid, t = referenceTemp, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, c = component == null ? System.Guid.Empty : component.MyGuid, t = referenceTemp, w = "DRY" };
                     break;
 
                 case 7:
-                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, c = component == null ? System.Guid.Empty : component.MyGuid, pr = referencePressure, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, c = component == null ? System.Guid.Empty : component.MyGuid, pr = referencePressure, w = "DRY" };
                     break;
             }
 
@@ -676,7 +676,7 @@ namespace BelneLia.Adb.DataModel
                     break;
 
                 case 6:
-                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, c = component == null ? System.Guid.Empty : component.MyGuid, u = units, t = referenceTemp, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, c = component == null ? System.Guid.Empty : component.MyGuid, u = units, t = referenceTemp, w = "DRY" };
                     break;
 
                 case 7:
@@ -731,11 +731,11 @@ namespace BelneLia.Adb.DataModel
                     break;
 
                 case 6:
-                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, t = referenceTemp, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, t = referenceTemp, w = "DRY" };
                     break;
 
                 case 7:
-                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, pr = referencePressure, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, pr = referencePressure, w = "DRY" };
                     break;
             }
 
@@ -772,11 +772,11 @@ namespace BelneLia.Adb.DataModel
                     break;
 
                 case 6:
-                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, u = units, t = referenceTemp, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, u = units, t = referenceTemp, w = "DRY" };
                     break;
 
                 case 7:
-                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, u = units, pr = referencePressure, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, u = units, pr = referencePressure, w = "DRY" };
                     break;
             }
 
@@ -827,11 +827,11 @@ namespace BelneLia.Adb.DataModel
                     break;
 
                 case 6:
-                    rd = new AdbRowDesc() { n = name, s = substream, c = component == null ? System.Guid.Empty : component.MyGuid, t = referenceTemp, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, c = component == null ? System.Guid.Empty : component.MyGuid, t = referenceTemp, w = "DRY" };
                     break;
 
                 case 7:
-                    rd = new AdbRowDesc() { n = name, s = substream, c = component == null ? System.Guid.Empty : component.MyGuid, pr = referencePressure, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, c = component == null ? System.Guid.Empty : component.MyGuid, pr = referencePressure, w = "DRY" };
                     break;
             }
 
@@ -868,11 +868,11 @@ namespace BelneLia.Adb.DataModel
                     break;
 
                 case 6:
-                    rd = new AdbRowDesc() { n = name, s = substream, c = component == null ? System.Guid.Empty : component.MyGuid, u = units, t = referenceTemp, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, c = component == null ? System.Guid.Empty : component.MyGuid, u = units, t = referenceTemp, w = "DRY" };
                     break;
 
                 case 7:
-                    rd = new AdbRowDesc() { n = name, s = substream, c = component == null ? System.Guid.Empty : component.MyGuid, u = units, pr = referencePressure, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, c = component == null ? System.Guid.Empty : component.MyGuid, u = units, pr = referencePressure, w = "DRY" };
                     break;
             }
 
@@ -923,11 +923,11 @@ namespace BelneLia.Adb.DataModel
                     break;
 
                 case 6:
-                    rd = new AdbRowDesc() { n = name, s = substream, t = referenceTemp, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, t = referenceTemp, w = "DRY" };
                     break;
 
                 case 7:
-                    rd = new AdbRowDesc() { n = name, s = substream, pr = referencePressure, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, pr = referencePressure, w = "DRY" };
                     break;
             }
 
@@ -964,11 +964,11 @@ namespace BelneLia.Adb.DataModel
                     break;
 
                 case 6:
-                    rd = new AdbRowDesc() { n = name, s = substream, u = units, t = referenceTemp, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, u = units, t = referenceTemp, w = "DRY" };
                     break;
 
                 case 7:
-                    rd = new AdbRowDesc() { n = name, s = substream, u = units, pr = referencePressure, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, u = units, pr = referencePressure, w = "DRY" };
                     break;
             }
 
@@ -1019,11 +1019,11 @@ namespace BelneLia.Adb.DataModel
                     break;
 
                 case 6:
-                    rd = new AdbRowDesc() { n = name, ph = phase, t = referenceTemp, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, ph = phase, t = referenceTemp, w = "DRY" };
                     break;
 
                 case 7:
-                    rd = new AdbRowDesc() { n = name, ph = phase, pr = referencePressure, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, ph = phase, pr = referencePressure, w = "DRY" };
                     break;
             }
 
@@ -1060,11 +1060,11 @@ namespace BelneLia.Adb.DataModel
                     break;
 
                 case 6:
-                    rd = new AdbRowDesc() { n = name, ph = phase, u = units, t = referenceTemp, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, ph = phase, u = units, t = referenceTemp, w = "DRY" };
                     break;
 
                 case 7:
-                    rd = new AdbRowDesc() { n = name, ph = phase, u = units, pr = referencePressure, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, ph = phase, u = units, pr = referencePressure, w = "DRY" };
                     break;
             }
 
@@ -1115,11 +1115,11 @@ namespace BelneLia.Adb.DataModel
                     break;
 
                 case 6:
-                    rd = new AdbRowDesc() { n = name, c = component == null ? System.Guid.Empty : component.MyGuid, t = referenceTemp, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, c = component == null ? System.Guid.Empty : component.MyGuid, t = referenceTemp, w = "DRY" };
                     break;
 
                 case 7:
-                    rd = new AdbRowDesc() { n = name, c = component == null ? System.Guid.Empty : component.MyGuid, pr = referencePressure, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, c = component == null ? System.Guid.Empty : component.MyGuid, pr = referencePressure, w = "DRY" };
                     break;
             }
 
@@ -1156,11 +1156,11 @@ namespace BelneLia.Adb.DataModel
                     break;
 
                 case 6:
-                    rd = new AdbRowDesc() { n = name, c = component == null ? System.Guid.Empty : component.MyGuid, u = units, t = referenceTemp, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, c = component == null ? System.Guid.Empty : component.MyGuid, u = units, t = referenceTemp, w = "DRY" };
                     break;
 
                 case 7:
-                    rd = new AdbRowDesc() { n = name, c = component == null ? System.Guid.Empty : component.MyGuid, u = units, pr = referencePressure, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, c = component == null ? System.Guid.Empty : component.MyGuid, u = units, pr = referencePressure, w = "DRY" };
                     break;
             }
 
@@ -1203,7 +1203,7 @@ namespace BelneLia.Adb.DataModel
 
                 case 5:
                 case 7:
-                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, t = tempbasis, pr = referencePressure, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, t = tempbasis, pr = referencePressure, w = "DRY" };
                     break;
             }
 
@@ -1232,7 +1232,7 @@ namespace BelneLia.Adb.DataModel
 
                 case 5:
                 case 7:
-                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, t = tempbasis, u = units, pr = referencePressure, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, t = tempbasis, u = units, pr = referencePressure, w = "DRY" };
                     break;
             }
 
@@ -1283,11 +1283,11 @@ namespace BelneLia.Adb.DataModel
                     break;
 
                 case 6:
-                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, l = lvpct, t = referenceTemp, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, l = lvpct, t = referenceTemp, w = "DRY" };
                     break;
 
                 case 7:
-                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, l = lvpct, pr = referencePressure, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, l = lvpct, pr = referencePressure, w = "DRY" };
                     break;
             }
 
@@ -1324,11 +1324,11 @@ namespace BelneLia.Adb.DataModel
                     break;
 
                 case 6:
-                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, l = lvpct, u = units, t = referenceTemp, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, l = lvpct, u = units, t = referenceTemp, w = "DRY" };
                     break;
 
                 case 7:
-                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, l = lvpct, u = units, pr = referencePressure, w = "DRY" }; ;
+                    rd = new AdbRowDesc() { n = name, s = substream, ph = phase, l = lvpct, u = units, pr = referencePressure, w = "DRY" };
                     break;
             }
 
@@ -1406,8 +1406,8 @@ namespace BelneLia.Adb.DataModel
         public double GetPropertySPT(string name, string substream, string phase, double tempbasis, string units, double value)
         {
             AdbRowDesc rd = new AdbRowDesc() { n = name, s = substream, ph = phase, t = tempbasis };
-            double phl = GetRd(rd);
-            return phl;
+            double res = GetRd(rd);
+            return res;
         }
 
         [AdbMethodIdent("737C4165-278C-4908-BF56-FE293AAC97C0")]
