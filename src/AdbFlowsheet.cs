@@ -206,8 +206,8 @@ namespace BelneLia.Adb.DataModel
         [AdbMethodIdent("9C2CA0CC-B2A5-4E11-A82D-D6EE8B2FE993")]
         public void AddStream(AdbStream newStream, String streamId)
         {
-            newStream.SetScalarValue("BA430646-CCA5-47E0-B6F0-7051E3417088", streamId);
-            newStream.SetScalarValue("1C0F4D8C-DB7E-46C7-9D97-D748AF00D34B", this);
+            newStream.SetScalarValue(AdbStream.IDIdent, streamId);
+            newStream.SetScalarValue(AdbStream.ParentIdent, this);
 
             if (Streams == null)
             {
@@ -543,7 +543,7 @@ namespace BelneLia.Adb.DataModel
         [AdbMethodIdent("F291D84D-9D13-43DD-B56D-88D44F24E753")]
         public void RenameStream(AdbStream s, String newId)
         {
-            s.SetScalarValue("BA430646-CCA5-47E0-B6F0-7051E3417088", newId);
+            s.SetScalarValue(AdbStream.IDIdent, newId);
             int indx = Streams.FindValue(s);
             if (indx != -1)
             {
@@ -615,7 +615,7 @@ namespace BelneLia.Adb.DataModel
                         _top.NotifyOnRecordDelete(sub.Solid);
                     }
                     sub.MassFractions = null;
-                    s.ArrayRemoveAtLocation("C690F9DD-0A30-4AE6-8055-34C0FC58C300", 0);
+                    s.ArrayRemoveAtLocation(AdbStream.SubstreamsIdent, 0);
                     _top.RecordMap.Remove(sub.MyGuid, -1L);
                 }
             }
@@ -787,7 +787,6 @@ namespace BelneLia.Adb.DataModel
             savedRecordParents = new Dictionary<String, AdbBaseRecord>();
             SaveFlowsheetObjects(this, savedRecords, savedRecordParents);
 
-            AdbTopRecord topRecord = (AdbTopRecord)Top.TopRecord();
             SaveCaseObjects(savedRecords, savedRecordParents);
         }
 
@@ -1191,7 +1190,7 @@ namespace BelneLia.Adb.DataModel
                     int ub = p.Curves.FindValue((AdbPumpCurve)record);
                     if (AdbTopRecord.ShouldWriteDeletedOrphans)
                     {
-                        var id = AdbTopRecord.ShouldWriteDeletedOrphans ? GetArrayElementId(p.Curves, ub) : null;
+                        var id = GetArrayElementId(p.Curves, ub);
                         TraceDeletedObject("AdbPumpCurve", id, record.MyGuid.ToString(), "AdbPump.Curves");
                     }
                     p.Curves.RemoveAtLocation(ub);

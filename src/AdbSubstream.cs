@@ -289,7 +289,6 @@ namespace BelneLia.Adb.DataModel
             this.overrideMoleCompFlowRatesDuringOper = new OverrideMoleCompFlowRatesDuringOper(this);
             this.overrideIdealLiqVolComponentFlowPerCycle = new OverrideIdealLiqVolComponentFlowPerCycle(this);
             this.overrideIdealLiqVolComponentFlowDuringOper = new OverrideIdealLiqVolComponentFlowDuringOper(this);
-            this.overrideIdealLiqVolComponentFlowDuringOper = new OverrideIdealLiqVolComponentFlowDuringOper(this);
             this.overrideMolecularWeightComponents = new OverrideMolecularWeightComponents(this);
         }
                    
