@@ -165,10 +165,10 @@ namespace BelneLia.Adb.DataModel
         [AdbMethodIdent("D958861E-C58F-4E05-8411-E633BCC3788B")]
         public void RemoveDefineToEONameMap(String sDefineName)
         {
-            int ub = DefineToEONameMap.FindID(sDefineName);
-            if (ub != -1)
+            int indx = DefineToEONameMap.FindID(sDefineName);
+            if (indx != -1)
             {
-                DefineToEONameMap.RemoveAtLocation(ub);
+                DefineToEONameMap.RemoveAtLocation(indx);
             }
         }
 
@@ -1035,12 +1035,12 @@ namespace BelneLia.Adb.DataModel
             {
                 var recType = record.GetType();
                 var recGuid = record.MyGuid.ToString();
-                var recParen = savedRecordParents.ContainsKey(recGuid) ? savedRecordParents[recGuid] : null;
+                var recParent = savedRecordParents.ContainsKey(recGuid) ? savedRecordParents[recGuid] : null;
 
                 // B0233E04-F5B3-4CC1-BD10-6242264F3279	AdbFlowsheet
-                if (recParen.GetType().Equals(typeof(AdbFlowsheet)))
+                if (recParent.GetType().Equals(typeof(AdbFlowsheet)))
                 {
-                    AdbFlowsheet flow = recParen == null ? null : ((AdbFlowsheet)recParen);
+                    AdbFlowsheet flow = recParent == null ? null : ((AdbFlowsheet)recParent);
 
                     // 3C6B7FBB-4809-4430-A433-C62BF69DEB91	AdbBlock
                     if (recType.Equals(typeof(AdbBlock)) || recType.IsSubclassOf(typeof(AdbBlock)))
@@ -1078,9 +1078,9 @@ namespace BelneLia.Adb.DataModel
 
                 //if RemoveBlockRecord, RemoveStreamRecord, or RemoveControllerRecord was used
                 //on this record, it needs to be skipped
-                else if (!visited.Contains(recParen.MyGuid.ToString()))
+                else if (!visited.Contains(recParent.MyGuid.ToString()))
                 {
-                    DeleteUnusedObject(record, recParen);
+                    DeleteUnusedObject(record, recParent);
                     visited.Add(record.MyGuid.ToString());
                 }
             }
@@ -1105,13 +1105,13 @@ namespace BelneLia.Adb.DataModel
                 var cp = (AdbAhCase)parent;
                 if (rType.Equals(typeof(AdbAhFluidPackage)))
                 {
-                    int ub = cp.FluidPackages.FindValue((AdbAhFluidPackage)record);
+                    int indx = cp.FluidPackages.FindValue((AdbAhFluidPackage)record);
                     if (AdbTopRecord.ShouldWriteDeletedOrphans)
                     {
-                        var id = GetArrayElementId(cp.FluidPackages, ub);
+                        var id = GetArrayElementId(cp.FluidPackages, indx);
                         TraceDeletedObject("AdbAhFluidPackage", id, record.MyGuid.ToString(), "AdbAhCase.FluidPackages");
                     }
-                    cp.FluidPackages.RemoveAtLocation(ub);
+                    cp.FluidPackages.RemoveAtLocation(indx);
                     deleted = true;
                 }
             }
@@ -1120,13 +1120,13 @@ namespace BelneLia.Adb.DataModel
                 var o = (AdbAhOilManager)parent;
                 if (rType.Equals(typeof(AdbAssay)))
                 {
-                    int ub = o.Assays.FindValue((AdbAssay)record);
+                    int indx = o.Assays.FindValue((AdbAssay)record);
                     if (AdbTopRecord.ShouldWriteDeletedOrphans)
                     {
-                        var id = GetArrayElementId(o.Assays, ub);
+                        var id = GetArrayElementId(o.Assays, indx);
                         TraceDeletedObject("AdbAssay", id, record.MyGuid.ToString(), "AdbAhOilManager.Assays");
                     }
-                    o.Assays.RemoveAtLocation(ub);
+                    o.Assays.RemoveAtLocation(indx);
                     deleted = true;
                 }
             }
@@ -1135,35 +1135,35 @@ namespace BelneLia.Adb.DataModel
                 var r = (AdbAhReactionManager)parent;
                 if (record.GetType().Equals(typeof(AdbChemistrySet)))
                 {
-                    int ub = r.ChemistrySets.FindValue((AdbChemistrySet)record);
+                    int indx = r.ChemistrySets.FindValue((AdbChemistrySet)record);
                     if (AdbTopRecord.ShouldWriteDeletedOrphans)
                     {
-                        var id = GetArrayElementId(r.ChemistrySets, ub);
+                        var id = GetArrayElementId(r.ChemistrySets, indx);
                         TraceDeletedObject("AdbChemistrySet", id, record.MyGuid.ToString(), "AdbAhReactionManager.AdbChemistrySets");
                     }
-                    r.ChemistrySets.RemoveAtLocation(ub);
+                    r.ChemistrySets.RemoveAtLocation(indx);
                     deleted = true;
                 }
                 else if (record.GetType().Equals(typeof(AdbReactionSet)))
                 {
-                    int ub = r.ReactionSets.FindValue((AdbReactionSet)record);
+                    int indx = r.ReactionSets.FindValue((AdbReactionSet)record);
                     if (AdbTopRecord.ShouldWriteDeletedOrphans)
                     {
-                        var id = GetArrayElementId(r.ReactionSets, ub);
+                        var id = GetArrayElementId(r.ReactionSets, indx);
                         TraceDeletedObject("AdbReactionSet", id, record.MyGuid.ToString(), "AdbAhReactionManager.ReactionSets");
                     }
-                    r.ReactionSets.RemoveAtLocation(ub);
+                    r.ReactionSets.RemoveAtLocation(indx);
                     deleted = true;
                 }
                 else if (record.GetType().Equals(typeof(AdbReaction)))
                 {
-                    int ub = r.Reactions.FindValue((AdbReaction)record);
+                    int indx = r.Reactions.FindValue((AdbReaction)record);
                     if (AdbTopRecord.ShouldWriteDeletedOrphans)
                     {
-                        var id = GetArrayElementId(r.Reactions, ub);
+                        var id = GetArrayElementId(r.Reactions, indx);
                         TraceDeletedObject("AdbReaction", id, record.MyGuid.ToString(), "AdbAhReactionManager.Reactions");
                     }
-                    r.Reactions.RemoveAtLocation(ub);
+                    r.Reactions.RemoveAtLocation(indx);
                     deleted = true;
                 }
             }
@@ -1172,13 +1172,13 @@ namespace BelneLia.Adb.DataModel
                 var c = (AdbCompressor)parent;
                 if (rType.Equals(typeof(AdbCompressorExpanderCurve)) || rType.Equals(typeof(AdbAhCompressorExpanderCurve)))
                 {
-                    int ub = c.Curves.FindValue((AdbCompressorExpanderCurve)record);
+                    int indx = c.Curves.FindValue((AdbCompressorExpanderCurve)record);
                     if (AdbTopRecord.ShouldWriteDeletedOrphans)
                     {
-                        var id = GetArrayElementId(c.Curves, ub);
+                        var id = GetArrayElementId(c.Curves, indx);
                         TraceDeletedObject("AdbCompressorExpanderCurve", id, record.MyGuid.ToString(), "AdbCompressor.Curves");
                     }
-                    c.Curves.RemoveAtLocation(ub);
+                    c.Curves.RemoveAtLocation(indx);
                     deleted = true;
                 }
             }
@@ -1187,13 +1187,13 @@ namespace BelneLia.Adb.DataModel
                 var p = (AdbPump)parent;
                 if (rType.Equals(typeof(AdbPumpCurve)) || rType.Equals(typeof(AdbAhPumpCurve)))
                 {
-                    int ub = p.Curves.FindValue((AdbPumpCurve)record);
+                    int indx = p.Curves.FindValue((AdbPumpCurve)record);
                     if (AdbTopRecord.ShouldWriteDeletedOrphans)
                     {
-                        var id = GetArrayElementId(p.Curves, ub);
+                        var id = GetArrayElementId(p.Curves, indx);
                         TraceDeletedObject("AdbPumpCurve", id, record.MyGuid.ToString(), "AdbPump.Curves");
                     }
-                    p.Curves.RemoveAtLocation(ub);
+                    p.Curves.RemoveAtLocation(indx);
                     deleted = true;
                 }
             }
@@ -1202,23 +1202,23 @@ namespace BelneLia.Adb.DataModel
                 var t = (AdbTraySection)parent;
                 if (record.GetType().Equals(typeof(AdbColumnStage)) || record.GetType().Equals(typeof(AdbAhColumnStage)))
                 {
-                    int ub = t.Stages.FindValue((AdbColumnStage)record);
+                    int indx = t.Stages.FindValue((AdbColumnStage)record);
                     if (AdbTopRecord.ShouldWriteDeletedOrphans)
                     {
-                        var id = GetArrayElementId(t.Stages, ub);
+                        var id = GetArrayElementId(t.Stages, indx);
                         TraceDeletedObject("AdbColumnStage", id, record.MyGuid.ToString(), "AdbTraySection.Stages");
                     }
-                    t.Stages.RemoveAtLocation(ub);
+                    t.Stages.RemoveAtLocation(indx);
                     deleted = true;
                 }
                 else if (record.GetType().Equals(typeof(AdbTraySizing)))
                 {
-                    int ub = t.SizingUtilities.FindValue((AdbTraySizing)record);
+                    int indx = t.SizingUtilities.FindValue((AdbTraySizing)record);
                     if (AdbTopRecord.ShouldWriteDeletedOrphans)
                     {
-                        TraceDeletedObject("AdbTraySizing", ub.ToString(), record.MyGuid.ToString(), "AdbTraySection.SizingUtilities");
+                        TraceDeletedObject("AdbTraySizing", indx.ToString(), record.MyGuid.ToString(), "AdbTraySection.SizingUtilities");
                     }
-                    t.SizingUtilities.RemoveAtLocation(ub);
+                    t.SizingUtilities.RemoveAtLocation(indx);
                     deleted = true;
                 }
             }
@@ -1237,8 +1237,8 @@ namespace BelneLia.Adb.DataModel
         /// <returns></returns>
         private string GetArrayElementId(object adbBaseArray, int idx)
         {
-            object index = adbBaseArray.GetType().GetMethod("IDAtLocation").Invoke(adbBaseArray, new object[] { idx });
-            return index == null ? "null" : index.ToString();
+            object id = adbBaseArray.GetType().GetMethod("IDAtLocation").Invoke(adbBaseArray, new object[] { idx });
+            return id == null ? "null" : id.ToString();
         }
 
         /// <summary>
