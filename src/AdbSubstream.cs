@@ -402,12 +402,12 @@ namespace BelneLia.Adb.DataModel
 
         private void SetPhaseValue(string phaseName, AdbBaseArray<AdbComponent, double> phase, XmlReader rdr, AdbComponent cmpt)
         {
-            string phaseVaporFrac = rdr.GetAttribute(phaseName);
-            if (phase != null && phaseVaporFrac != null)
+            string phaseFracText = rdr.GetAttribute(phaseName);
+            if (phase != null && phaseFracText != null)
             {
-                double vaporMoleFrac = Double.Parse(phaseVaporFrac,
+                double phaseFrac = Double.Parse(phaseFracText,
                    CultureInfo.InvariantCulture);
-                phase.Append(cmpt, vaporMoleFrac);
+                phase.Append(cmpt, phaseFrac);
             }
         }
 
