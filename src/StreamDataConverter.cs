@@ -45,7 +45,7 @@ namespace BelneLia.Adb.DataModel
                         }
                     }
                     var prop = stream.GetPropertySP(bulkEnvelope,bulkPhase,bulkBasis,"",0);
-                    rightArgs[0] = new ArgumentRealData(prop == 1E29 ? (double?)null : prop);
+                    rightArgs[0] = new ArgumentRealData(prop == 1E29 ? null : prop);
                 }
             }
             return rightArgs;
@@ -99,7 +99,7 @@ namespace BelneLia.Adb.DataModel
                         }
                     }
                     var prop = sstream.GetPropertySP(bulkEnvelope, bulkPhase, bulkBasis, "", 0);
-                    rightArgs[0] = new ArgumentRealData(prop == 1E29 ? (double?)null : prop);
+                    rightArgs[0] = new ArgumentRealData(prop == 1E29 ? null : prop);
                 }
             }
             return rightArgs;

@@ -38,7 +38,7 @@ namespace BelneLia.Adb.DataModel.Converters
                     // Execute the conversion on each individual value
                     for (int j = 0; j < lsubMax; j++)
                     {
-                        ArgumentStringData argValue = new ArgumentStringData( ((AdbSeReliefDevice)(object)leftArgs[0].ValueAt(i).ValueAt(j).ScalarValue).MyGuid.ToString() );
+                        ArgumentStringData argValue = new ArgumentStringData( ((AdbSeReliefDevice)leftArgs[0].ValueAt(i).ValueAt(j).ScalarValue).MyGuid.ToString() );
                         string tempId = leftArgs[0].ValueAt(i).IdAt(j);
                         arrayOut.SetIdAndValue(j, tempId, argValue);
                     }

@@ -21,7 +21,7 @@ namespace BelneLia.Adb.DataModel.Converters
 			}
 			else
 			{
-				result[0] = new ArgumentStringDataOrDefault((string)null, "");
+				result[0] = new ArgumentStringDataOrDefault(null, "");
 			}
 
 			return result;
