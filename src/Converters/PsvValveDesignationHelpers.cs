@@ -107,24 +107,24 @@ namespace BelneLia.Adb.DataModel.Converters
         static string _GetFormattedFlangeSizeInInches(double inMeters)
         {
             string ret;
-            double sizeFtDec = inMeters / 0.0254; //in inches
-            double intPart = Math.Truncate(sizeFtDec);
-            decimal fraction = Math.Round((decimal)(sizeFtDec - intPart), 4);
+            double sizeInches = inMeters / 0.0254; //in inches
+            double intPart = Math.Truncate(sizeInches);
+            decimal fraction = Math.Round((decimal)(sizeInches - intPart), 4);
             string fractionString = string.Empty;
-            bool appendFraction = fraction != new Decimal(0, 0, 0, false, 1); //.0;
-            if (fraction == new Decimal(75, 0, 0, false, 2))  //.75)
+            bool appendFraction = fraction != 0.0m;
+            if (fraction == 0.75m)
             {
                 fractionString = "3/4";
             }
-            else if (fraction == new Decimal(5, 0, 0, false, 1))    // .5)
+            else if (fraction == 0.5m)
             {
                 fractionString = "1/2";
             }
-            else if (fraction == new Decimal(25, 0, 0, false, 2))       // .25)
+            else if (fraction == 0.25m)
             {
                 fractionString = "1/4";
             }
-            else if (fraction != new Decimal(0, 0, 0, false, 1))        // .0)
+            else if (fraction != 0.0m)
             {
                 appendFraction = false;
             }
@@ -134,7 +134,7 @@ namespace BelneLia.Adb.DataModel.Converters
             }
             else
             {
-                ret = string.Format("{0:G6}", sizeFtDec);
+                ret = string.Format("{0:G6}", sizeInches);
             }
             return ret;
         }
