@@ -15,14 +15,14 @@ namespace BelneLia.Adb.DataModel.Converters
         public override IArgumentData[] Convert(IArgumentData[] leftArgs) {
             CheckDebug(leftArgs);
 
-            int flashEnumVal = 0;
+            int vesselModelEnumVal = 0;
             string temp = null;
             if (leftArgs[0] != null) {
                 if (leftArgs[0].iVal.GetValueOrDefault() == 1) {
                     if (leftArgs[1] != null) {
                         if (leftArgs[1].iVal.HasValue) {
-                            flashEnumVal = leftArgs[1].iVal.GetValueOrDefault();
-                            switch (flashEnumVal) {
+                            vesselModelEnumVal = leftArgs[1].iVal.GetValueOrDefault();
+                            switch (vesselModelEnumVal) {
                                 case 0:
                                     temp = "Total Boiling";
                                     break;

@@ -25,7 +25,7 @@ namespace BelneLia.Adb.DataModel.Converters
             //
             for (int i = 0; i < lmaxSize; i++)
             {
-                int flashEnumVal = 0;
+                int vesselModelEnumVal = 0;
                 string temp = null;
 
                 bool first = false;
@@ -40,8 +40,8 @@ namespace BelneLia.Adb.DataModel.Converters
                     {
                         if (leftArgs[1].Values.ElementAt(i).iVal.HasValue)
                         {
-                            flashEnumVal = leftArgs[1].Values.ElementAt(i).iVal.GetValueOrDefault();
-                            switch (flashEnumVal)
+                            vesselModelEnumVal = leftArgs[1].Values.ElementAt(i).iVal.GetValueOrDefault();
+                            switch (vesselModelEnumVal)
                             {
                                 case 0:
                                     temp = "Total Boiling";
