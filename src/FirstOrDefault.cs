@@ -13,16 +13,16 @@ namespace BelneLia.Adb.DataModel
             CheckDebug(leftArgs);
             IArgumentData[] rightargs = new IArgumentData[1];
             var len = leftArgs[0].Length;
-            ArgumentArrayData leftArg = new ArgumentArrayData(len);
+            ArgumentArrayData rightArg = new ArgumentArrayData(len);
             for (int i = 0; i < len; i++)
             {
-                leftArg.SetId(i, leftArgs[0].IdAt(i));
+                rightArg.SetId(i, leftArgs[0].IdAt(i));
 
-                ArgumentArrayData subLeftArg = new ArgumentArrayData(1);
-                subLeftArg.SetValue(0, leftArgs[0].ValueAt(i));
-                leftArg.SetValue(i, subLeftArg);
+                ArgumentArrayData subRightArg = new ArgumentArrayData(1);
+                subRightArg.SetValue(0, leftArgs[0].ValueAt(i));
+                rightArg.SetValue(i, subRightArg);
             }
-            rightargs[0] = leftArg;
+            rightargs[0] = rightArg;
             return rightargs;
         }
 
@@ -73,9 +73,9 @@ namespace BelneLia.Adb.DataModel
         {
             CheckDebug(leftArgs);
             IArgumentData[] rightargs = new IArgumentData[1];
-            ArgumentArrayData leftArg = new ArgumentArrayData(1);
-            rightargs[0] = leftArg;
-            leftArg.SetValue(0, leftArgs[0]);
+            ArgumentArrayData rightArg = new ArgumentArrayData(1);
+            rightargs[0] = rightArg;
+            rightArg.SetValue(0, leftArgs[0]);
             return rightargs;
         }
 
