@@ -45,22 +45,22 @@ namespace BelneLia.Adb.DataModel
             var starts = leftArgs[0];
             var ends = leftArgs[1];
             var types = leftArgs[2];
-            var names = leftArgs[3];
+            var strategic = leftArgs[3];
             var spacing = leftArgs[4];
 
             var index = 0;
 
-            foreach (var name in names.Values)
+            foreach (var strategicShutdown in strategic.Values)
             {
-                if ((name != null) && name.IsScalar &&
-                    string.Equals(name.sVal, _TRUE, StringComparison.CurrentCultureIgnoreCase))
+                if ((strategicShutdown != null) && strategicShutdown.IsScalar &&
+                    string.Equals(strategicShutdown.sVal, _TRUE, StringComparison.CurrentCultureIgnoreCase))
                 {
                     break;
                 }
 
                 index++;
             }
-            if (index >= names.Length)
+            if (index >= strategic.Length)
             {
                 return returnValues;
             }

@@ -46,23 +46,23 @@ namespace BelneLia.Adb.DataModel
             var starts = leftArgs[0];
             var ends = leftArgs[1];
             var types = leftArgs[2];
-            var names = leftArgs[3];
+            var strategic = leftArgs[3];
             var spacing = leftArgs[4];
-            var lastVarName = leftArgs[5];
+            var spacingBelow = leftArgs[5];
 
             var index = 0;
 
-            foreach (var name in names.Values)
+            foreach (var strategicShutdown in strategic.Values)
             {
-                if ((name != null) && name.IsScalar &&
-                    string.Equals(name.sVal, _TRUE, StringComparison.CurrentCultureIgnoreCase))
+                if ((strategicShutdown != null) && strategicShutdown.IsScalar &&
+                    string.Equals(strategicShutdown.sVal, _TRUE, StringComparison.CurrentCultureIgnoreCase))
                 {
                     break;
                 }
 
                 index++;
             }
-            if (index >= names.Length)
+            if (index >= strategic.Length)
             {
                 return returnValues;
             }
@@ -120,10 +120,10 @@ namespace BelneLia.Adb.DataModel
                         }
 
                         for (k = 0;
-                             (k < endValue - startValue + 1) && ((startValue + k + 1) < lastVarName.Length);
+                             (k < endValue - startValue + 1) && ((startValue + k + 1) < spacingBelow.Length);
                              k++)
                         {
-                            tempOutputPb.SetValue(k, lastVarName.ValueAt(startValue + k + 1));
+                            tempOutputPb.SetValue(k, spacingBelow.ValueAt(startValue + k + 1));
                         }
 
                         spacingPaOutput.SetIdAndValue(i, trayHeaderName, tempOutputPa);
@@ -137,7 +137,7 @@ namespace BelneLia.Adb.DataModel
                         // Nor is it a partial profile with variable trays, and constant tray information
 
                         var spacingPa = startValue == 0 ? null : spacing.ValueAt(startValue - 1);
-                        var spacingPb = endValue >= lastVarName.Length - 1 ? null : lastVarName.ValueAt(endValue + 1);
+                        var spacingPb = endValue >= spacingBelow.Length - 1 ? null : spacingBelow.ValueAt(endValue + 1);
 
                         ArgumentArrayData spacingPaData = new ArgumentArrayData(1);
                         spacingPaData.SetValue(0, spacingPa);
