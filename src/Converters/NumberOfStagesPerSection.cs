@@ -21,7 +21,7 @@ namespace BelneLia.Adb.DataModel.Converters
 			var topStagesLoc = leftArgs[0];
 			var bottomStagesLoc = leftArgs[1];
 			var applyOnFreeWater = leftArgs[2];
-			var arraySectionCount = 0;
+			var sectionArrayIndex = 0;
 			foreach (var entry in applyOnFreeWater.Values)
 			{
 				if (entry != null && entry.IsScalar && string.Equals(entry.sVal, "TRUE", System.StringComparison.CurrentCultureIgnoreCase))
@@ -30,24 +30,24 @@ namespace BelneLia.Adb.DataModel.Converters
 				}
 				else
 				{
-					arraySectionCount++;
+					sectionArrayIndex++;
 				}
 			}
-			if (arraySectionCount >= applyOnFreeWater.Length)
+			if (sectionArrayIndex >= applyOnFreeWater.Length)
 			{
 				return result;
 			}
 
-			int numberOfSection = topStagesLoc.ValueAt(arraySectionCount).Length;
-			ArgumentArrayData result2 = new ArgumentArrayData(numberOfSection);
+			int numberOfSection = topStagesLoc.ValueAt(sectionArrayIndex).Length;
+			ArgumentArrayData stagesPerSection = new ArgumentArrayData(numberOfSection);
 
-			var topStagesLocFreeWater = leftArgs[0].ValueAt(arraySectionCount);
-			var topStagesLocBottomStagesLoc = leftArgs[1].ValueAt(arraySectionCount);
+			var sectionTopStages = leftArgs[0].ValueAt(sectionArrayIndex);
+			var sectionBottomStages = leftArgs[1].ValueAt(sectionArrayIndex);
 
 			for (int numberIndex = 0; numberIndex < numberOfSection; numberIndex++)
 			{
-				ArgumentIntData stagesCountPerSub = new ArgumentIntData(topStagesLocFreeWater.ValueAt(numberIndex).iVal -
-				                                                          topStagesLocBottomStagesLoc.ValueAt(numberIndex).iVal + 1);
+				ArgumentIntData stagesCountPerSub = new ArgumentIntData(sectionTopStages.ValueAt(numberIndex).iVal -
+				                                                          sectionBottomStages.ValueAt(numberIndex).iVal + 1);
 
 				if (stagesCountPerSub != null)
 				{
@@ -55,13 +55,13 @@ namespace BelneLia.Adb.DataModel.Converters
 					if ((substractedResult ?? 0) > 0)
 					{
 						//STOR-259798 - Need to add a different ID for each subtuple
-						var identifier = leftArgs[0].ValueAt(arraySectionCount).IdAt(numberIndex);
-						result2.SetIdAndValue(numberIndex, identifier, stagesCountPerSub);
+						var identifier = leftArgs[0].ValueAt(sectionArrayIndex).IdAt(numberIndex);
+						stagesPerSection.SetIdAndValue(numberIndex, identifier, stagesCountPerSub);
 					}
 				}
 			}
 
-			result[0] = result2;
+			result[0] = stagesPerSection;
 			return result;
 		}
 
