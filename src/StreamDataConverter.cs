@@ -16,8 +16,8 @@ namespace BelneLia.Adb.DataModel
             IArgumentData[] rightArgs = new IArgumentData[1];
             if (leftArgs[0] != null)
             {
-                var stream = leftArgs[0].ScalarValue as AdbPropertyHolder;
-                if (stream != null)
+                var extraProperties = leftArgs[0].ScalarValue as AdbPropertyHolder;
+                if (extraProperties != null)
                 {
                     var count = leftArgs.Count();
                     string bulkEnvelope = "";
@@ -44,7 +44,7 @@ namespace BelneLia.Adb.DataModel
                             }
                         }
                     }
-                    var prop = stream.GetPropertySP(bulkEnvelope,bulkPhase,bulkBasis,"",0);
+                    var prop = extraProperties.GetPropertySP(bulkEnvelope,bulkPhase,bulkBasis,"",0);
                     rightArgs[0] = new ArgumentRealData(prop == 1E29 ? null : prop);
                 }
             }
@@ -70,8 +70,8 @@ namespace BelneLia.Adb.DataModel
 
             if (stream != null)
             {
-                var sstream = stream.ScalarValue as AdbPropertyHolder;
-                if (sstream != null)
+                var extraProperties = stream.ScalarValue as AdbPropertyHolder;
+                if (extraProperties != null)
                 {
                     var count = leftArgs.Count();
                     string bulkEnvelope = "";
@@ -98,7 +98,7 @@ namespace BelneLia.Adb.DataModel
                             }
                         }
                     }
-                    var prop = sstream.GetPropertySP(bulkEnvelope, bulkPhase, bulkBasis, "", 0);
+                    var prop = extraProperties.GetPropertySP(bulkEnvelope, bulkPhase, bulkBasis, "", 0);
                     rightArgs[0] = new ArgumentRealData(prop == 1E29 ? null : prop);
                 }
             }
