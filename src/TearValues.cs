@@ -81,11 +81,7 @@ namespace BelneLia.Adb.DataModel
                     var hblockname = iterData.IdValues[1].Value;
                     var blockname = iterData.IdValues[2].Value;
                     string fullblockname;
-                    if (mergedIterHblockName.TryGetValue(hblockname.sVal, out fullblockname))
-                    {
-
-                    }
-                    else
+                    if (!mergedIterHblockName.TryGetValue(hblockname.sVal, out fullblockname))
                     {
                         fullblockname = hblockname.sVal;
                     }
@@ -118,31 +114,28 @@ namespace BelneLia.Adb.DataModel
 
             CheckDebug(leftArgs);
 
-            Dictionary<string, string> dict1 = new Dictionary<string, string>();
+            Dictionary<string, string> blockRelation = new Dictionary<string, string>();
 
-            findAllIterations(leftArgs[0], dict1);
+            findAllIterations(leftArgs[0], blockRelation);
 
-            IArgumentData[] dataMRightArgs = new IArgumentData[2];
             IArgumentData[] rightargs = new IArgumentData[2];
 
 
-            var p = new ArgumentArrayData(dict1.Count);
-            dataMRightArgs[0] = p;
-            rightargs[0] = p;
+            var blockNames = new ArgumentArrayData(blockRelation.Count);
+            rightargs[0] = blockNames;
             {
                 int i = 0;
-                foreach (var pair in dict1)
+                foreach (var pair in blockRelation)
                 {
-                    p.SetId(i, pair.Value);
-                    p.SetValue(i, new ArgumentStringData(pair.Key));
+                    blockNames.SetId(i, pair.Value);
+                    blockNames.SetValue(i, new ArgumentStringData(pair.Key));
                     i++;
                 }
             }
 
-            var q = new ArgumentArrayData(dict1.Count);
-            dataMRightArgs[1] = q;
-            rightargs[1] = q;
-            FindTearValues(leftArgs[0], leftArgs[1], q, dict1);
+            var tearValues = new ArgumentArrayData(blockRelation.Count);
+            rightargs[1] = tearValues;
+            FindTearValues(leftArgs[0], leftArgs[1], tearValues, blockRelation);
 
 
             return rightargs;
