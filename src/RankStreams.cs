@@ -19,8 +19,6 @@ namespace BelneLia.Adb.DataModel
             var exclCount2 = leftArgs[2].Length;
 
             List<string> rStreamList = new List<string>();
-            var arrOut = new ArgumentArrayData(leftCount);
-            rightargs[0] = arrOut;
 
             for (int i = 0; i < leftCount; i++)
             {
@@ -70,7 +68,7 @@ namespace BelneLia.Adb.DataModel
 
             var rightCount = rStreamList.Count;
 
-            arrOut = new ArgumentArrayData(rightCount);
+            var arrOut = new ArgumentArrayData(rightCount);
             rightargs[0] = arrOut;
 
             for (int i = 0; i < rightCount; i++)
