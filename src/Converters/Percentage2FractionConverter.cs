@@ -15,10 +15,10 @@ namespace BelneLia.Adb.DataModel.Converters
 			var result = new IArgumentData[1];
 			result[0] = null;
 
-			var numberArray = leftArgs[0];
-			if (numberArray != null && numberArray.rVal.HasValue)
+			var percentage = leftArgs[0];
+			if (percentage != null && percentage.rVal.HasValue)
 			{
-				result[0] = new ArgumentRealData(numberArray.rVal.Value / 100);
+				result[0] = new ArgumentRealData(percentage.rVal.Value / 100);
 			}
 
 			return result;
